@@ -211,7 +211,7 @@ namespace RaltaLia.Instruments.GalroTix
             functionType = (FunctionType)moduleForm.SettingsHvdc["HvdcType"].Value;
             controlInput = (ControlInputEnum)moduleForm.SettingsHvdc["ControlInput"].Value;
 
-            if (functionType == FunctionType.Rectifier)
+            if (functionType == FunctionType.M167_1)
             {
                 if (bridge1)
                 {
@@ -229,7 +229,7 @@ namespace RaltaLia.Instruments.GalroTix
             }
             else
             {
-                // Outside rectifier mode, meter 1 is reset to zero and meter 2 keeps its last
+                // Outside M167_1, meter 1 is reset to zero and meter 2 keeps its last
                 // value; UpdateMeters hides both meters in this mode.
                 meter1Data = 0;
                 DisplayMeter1();
@@ -299,19 +299,19 @@ namespace RaltaLia.Instruments.GalroTix
             metersGroupBox.SetPropertyFromResKey(resTranslationType, "Meters", "Text", null);
             labelStartStop.SetPropertyFromResKey(resTranslationType, "StartStop", "Text", null);
 
-            // Default title. It stays in place for a rectifier whose command input is not the
-            // external control unit.
+            // Default title. It stays in place for M167_1 when its command input is not the
+            // knob.
             firstKnobGrpBox.SetPropertyFromResKey(resTranslationType, "FiringAngle", "Text", null);
 
-            if (functionType == FunctionType.ThyristorBridges)
+            if (functionType == FunctionType.W_RECTIFIER)
             {
                 firstKnobGrpBox.SetPropertyFromResKey(resTranslationType, "Bridge1FiringAngle", "Text", null);
             }
-            else if (functionType == FunctionType.Rectifier)
+            else if (functionType == FunctionType.M167_1)
             {
-                if (commandInput == CommandInputEnum.ExternalControlUnit)
+                if (commandInput == CommandInputEnum.KNOB)
                 {
-                    if (controlType == ControlTypeEnum.FiringAngleControl)
+                    if (controlType == ControlTypeEnum.POSITION_RECTIFIER)
                     {
                         firstKnobGrpBox.SetPropertyFromResKey(resTranslationType, "RectifierCommand", "Text", null);
                     }
@@ -321,7 +321,7 @@ namespace RaltaLia.Instruments.GalroTix
                     }
                 }
             }
-            else if (functionType == FunctionType.Inverter)
+            else if (functionType == FunctionType.CCV_CCC)
             {
                 firstKnobGrpBox.SetPropertyFromResKey(resTranslationType, "FiringAngle", "Text", null);
             }
@@ -532,12 +532,12 @@ namespace RaltaLia.Instruments.GalroTix
 
             FunctionType functionType = (FunctionType)moduleForm.SettingsHvdc["HvdcType"].Value;
 
-            // Everything is hidden first, so any mode other than Rectifier leaves the meters group
+            // Everything is hidden first, so any function other than M167_1 leaves the meters group
             // and both meters hidden.
             metersGroupBox.Visible = false;
             meter1.Visible = false;
             meter2.Visible = false;
-            if (functionType == FunctionType.Rectifier)
+            if (functionType == FunctionType.M167_1)
             {
                 // Narrower than the 295-pixel designer width; both meters fit side by side at x 6
                 // and 140, each 117 wide.

@@ -1,6 +1,7 @@
 using RaltaLia.Instruments.GalroTix;
 using RaltaLia.Windows.Forms;
 using RaltaLia.LVDacEms.LVEmsCommon;
+using LVEmsHvdc = RaltaLia.LVDacEms.LVEmsCommon.LVEmsHvdc;
 
 namespace RaltaLia.Instruments.GalroTix
 {
@@ -73,7 +74,7 @@ namespace RaltaLia.Instruments.GalroTix
                 settings["Q6"].Value = (LVEmsHvdc.QState)hvdcDeserialize.Q6;
                 // The saved run state is ignored on restore: the instrument always comes back
                 // stopped, whatever StartStop held when saved.
-                settings["StartStop"].Value = RaltaLia.Settings.StartStopStatus.Stop;
+                settings["StartStop"].Value = RaltaLia.Settings.StartStopStatus.STOP;
                 settings["ControlInput"].Value = (LVEmsHvdc.ControlInputEnum)hvdcDeserialize.ControlInput;
                 settings["ArcCosine"].Value = (LVEmsHvdc.ArcCosineState)hvdcDeserialize.ArcCosine;
                 settings["CommandInput"].Value = (LVEmsHvdc.CommandInputEnum)hvdcDeserialize.CommandInput;

@@ -67,9 +67,8 @@ namespace RaltaLia.Instruments.GalroTix
         /// <returns>A flag indicating success (0) or failure (non 0).</returns>
         public virtual int Initialize()
         {
-            // The form is created here, but the moduleForm field is never assigned in this class,
-            // so SettingsPanel depends on it being set elsewhere.
-            this.Controls.Add(new GalroTixModuleForm(mParentWindow));
+            moduleForm = new GalroTixModuleForm(mParentWindow);
+            this.Controls.Add(moduleForm);
 
             return 0;
         }

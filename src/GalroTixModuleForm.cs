@@ -15,7 +15,6 @@ using WeifenLuo.WinFormsUI.Docking;
 
 using RaltaLia;
 using RaltaLia.Windows.Forms;
-using RaltaLia.Windows.GuiComponents;
 using RaltaLia.AcqInterfaces;
 
 using RaltaLia.Instruments.GalroTix.Resources.Translation;
@@ -25,6 +24,7 @@ using RaltaLia.LVDacEms.LVEmsCommon.LVEmsHvdc;
 using Settings = RaltaLia.Settings;
 
 using Localization = RaltaLia.Localization;
+using LVEmsGlobal = RaltaLia.LVDacEms.LVEmsCommon.LVEmsGlobal;
 using System.Runtime.Remoting;
 using Microsoft.Win32;
 
@@ -264,9 +264,9 @@ namespace RaltaLia.Instruments.GalroTix
 
             if (settings["FiringAngle"].Visible)
             {
-                // TwoAlphaFixed uses the plain firing-angle label; other types label it as bridge
+                // CCV_CCC uses the plain firing-angle label; other types label it as bridge
                 // 1.
-                if ((FunctionType)settings["HvdcType"].Value == FunctionType.TwoAlphaFixed)
+                if ((FunctionType)settings["HvdcType"].Value == FunctionType.CCV_CCC)
                 {
                     recordSetting = new LVRecordSetting(
                         instrument,
@@ -288,9 +288,9 @@ namespace RaltaLia.Instruments.GalroTix
 
             if (settings["Command"].Visible)
             {
-                // ConstantMarginAngle labels the Command setting as bridge 2; every other control
+                // INVERTER labels the Command setting as bridge 2; every other control
                 // type labels it as bridge 1.
-                if ((ControlTypeEnum)settings["ControlType"].Value == ControlTypeEnum.ConstantAngleCurrentExtinct)
+                if ((ControlTypeEnum)settings["ControlType"].Value == ControlTypeEnum.RECTIFIER)
                 {
                     recordSetting = new LVRecordSetting(
                         instrument,
@@ -299,7 +299,7 @@ namespace RaltaLia.Instruments.GalroTix
                         "");
                     setting.Add(recordSetting);
                 }
-                else if ((ControlTypeEnum)settings["ControlType"].Value == ControlTypeEnum.ConstantMarginAngle)
+                else if ((ControlTypeEnum)settings["ControlType"].Value == ControlTypeEnum.INVERTER)
                 {
                     recordSetting = new LVRecordSetting(
                         instrument,
@@ -450,7 +450,7 @@ namespace RaltaLia.Instruments.GalroTix
             }
             if (settings["FiringAngle"].Visible)
             {
-                if ((FunctionType)settings["HvdcType"].Value == FunctionType.TwoAlphaFixed)
+                if ((FunctionType)settings["HvdcType"].Value == FunctionType.CCV_CCC)
                 {
                     AddRecord(ref data, Strings.DataFiringAngle, settings["FiringAngle"].Value.ToString());
                 }
@@ -461,11 +461,11 @@ namespace RaltaLia.Instruments.GalroTix
             }
             if (settings["Command"].Visible)
             {
-                if ((ControlTypeEnum)settings["ControlType"].Value == ControlTypeEnum.ConstantAngleCurrentExtinct)
+                if ((ControlTypeEnum)settings["ControlType"].Value == ControlTypeEnum.RECTIFIER)
                 {
                     AddRecord(ref data, Strings.DataBridge1Command, settings["Command"].Value.ToString());
                 }
-                else if ((ControlTypeEnum)settings["ControlType"].Value == ControlTypeEnum.ConstantMarginAngle)
+                else if ((ControlTypeEnum)settings["ControlType"].Value == ControlTypeEnum.INVERTER)
                 {
                     AddRecord(ref data, Strings.DataBridge2Command, settings["Command"].Value.ToString());
                 }
@@ -549,7 +549,7 @@ namespace RaltaLia.Instruments.GalroTix
         {
             //-----------------------
             // Stops the application.
-            settings["StartStop"].Value = Settings.StartStopStatus.Stopped;
+            settings["StartStop"].Value = Settings.StartStopStatus.STOP;
         }
 
         public void SetACNetwork( LVEmsGlobal.ACNetwork network )
@@ -689,7 +689,7 @@ namespace RaltaLia.Instruments.GalroTix
         public void ReconnectHvdc()
         {
             SettingsHvdc.FctChanged = true;
-            settings["StartStop"].Value = Settings.StartStopStatus.Stopped;
+            settings["StartStop"].Value = Settings.StartStopStatus.STOP;
         }
 
         public void AvailablePackages(Int32[] packages9063, Int32 packages8960)
@@ -770,9 +770,9 @@ namespace RaltaLia.Instruments.GalroTix
 
                 case "ControlInput":
                 {
-					// Manual and continuous refresh menus are disabled under PC control and
+					// Manual and continuous refresh menus are disabled under knob control and
 					// enabled for any other control input.
-					if (((ControlInputEnum)((Settings.SettingEventArgs)args).Setting.Value) == ControlInputEnum.PCControl)
+					if (((ControlInputEnum)((Settings.SettingEventArgs)args).Setting.Value) == ControlInputEnum.KNOB)
 					{
 						viewRefreshMenu.Enabled = false;
 						viewContinuousRefreshMenu.Enabled = false;
@@ -889,7 +889,7 @@ namespace RaltaLia.Instruments.GalroTix
 
 			//-----------------------
 			// Stops the application.
-			Settings["StartStop"].Value = RaltaLia.Settings.StartStopStatus.Stopped;
+			Settings["StartStop"].Value = RaltaLia.Settings.StartStopStatus.STOP;
 
 			//-----------------------
 			// Backups settings.
@@ -1039,7 +1039,7 @@ namespace RaltaLia.Instruments.GalroTix
 			ControlInputEnum controlInputStatus = ((ControlInputEnum)settings["ControlInput"].Value);
 			CommandInputEnum commandInputStatus = ((CommandInputEnum)settings["CommandInput"].Value);
             
-            // Outside SCADA, continuous refresh runs only when started in OpenRun mode; every
+            // Outside SCADA, continuous refresh runs only when started in M167_1; every
             // other case stops it.
             if (scadaView)
             {
@@ -1047,9 +1047,9 @@ namespace RaltaLia.Instruments.GalroTix
             }
             else
             {
-                if (startStopStatus == Settings.StartStopStatus.Started)
+                if (startStopStatus == Settings.StartStopStatus.START)
                 {
-                    if (hvdcType == FunctionType.OpenRun)
+                    if (hvdcType == FunctionType.M167_1)
                     {
                         // Starts continuous refresh.
                         StartContinuousRefresh();

@@ -84,7 +84,7 @@ namespace RaltaLia.Instruments.GalroTix
         }
 
         /// <summary>
-        /// Chooses the bitmap and title for the configured HVDC type. Only OnePoleHvdc is handled;
+        /// Chooses the bitmap and title for the configured HVDC type. Only M167_1 is handled;
         /// any other type leaves the current diagram and title unchanged. Does nothing when there
         /// is no running app.
         /// </summary>
@@ -96,7 +96,7 @@ namespace RaltaLia.Instruments.GalroTix
                 Type resources = typeof(Strings);
                 switch (((FunctionType) settings["HvdcType"].Value))
                 {
-                    case FunctionType.OnePoleHvdc:
+                    case FunctionType.M167_1:
                         this.Diagram = RaltaLia.Instruments.GalroTix.Resources.Translation.Images.One_Pole_HVDC_Scada;
                         LVThreadSafe.SetPropertyFromResKey(this, resources, "TitleOnePoleHVDC", "DiagramBigTitle");
                         break;
@@ -532,7 +532,7 @@ namespace RaltaLia.Instruments.GalroTix
             }
             else if (name == "StartStop")
             {
-                this.checkBoxStartStop.Checked = ((StartStopStatus) mainForm.SettingsHvdc["StartStop"].Value) == StartStopStatus.Start;
+                this.checkBoxStartStop.Checked = ((StartStopStatus) mainForm.SettingsHvdc["StartStop"].Value) == StartStopStatus.START;
             }
         }
 
@@ -676,11 +676,11 @@ namespace RaltaLia.Instruments.GalroTix
             GalroTixModuleForm mainForm = (GalroTixModuleForm) GalroTix.GetApp().MainForm;
             if (this.checkBoxStartStop.Checked)
             {
-                mainForm.SettingsHvdc["StartStop"].Value = StartStopStatus.Start;
+                mainForm.SettingsHvdc["StartStop"].Value = StartStopStatus.START;
             }
             else
             {
-                mainForm.SettingsHvdc["StartStop"].Value = StartStopStatus.Stop;
+                mainForm.SettingsHvdc["StartStop"].Value = StartStopStatus.STOP;
             }
         }
 

@@ -7,8 +7,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using RaltaLia.Localization;
 using RaltaLia.Localization.Data;
-using RaltaLia.Platform;
-using RaltaLia.Platform.LaunchConsole;
 using RaltaLia.Settings;
 using RaltaLia.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;

@@ -1,0 +1,210 @@
+#region Imports
+
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using WeifenLuo.WinFormsUI.Docking;
+using RaltaLia.Instruments.GalroTix.Resources.Translation;
+using RaltaLia.LVDacEms.LVEmsCommon.LVEmsHvdc;
+using RaltaLia.Windows.Forms;
+
+#endregion
+
+namespace RaltaLia.Instruments.GalroTix
+{
+    /// <summary>
+    /// Document panel of the normal view: the diagram and title of the chosen function, with the
+    /// buttons that open the connections window and, for M167_1, the SCADA view.
+    /// </summary>
+    public class GalroTixDiagramPanel : DockContent
+    {
+        /// <summary>
+        /// Each zoom step enlarges or shrinks the picture by this factor, from the fitted size (1)
+        /// up to MAX_ZOOM.
+        /// </summary>
+        private const float ZOOM_STEP = 1.25f;
+        private const float MAX_ZOOM = 4f;
+
+        private float zoom = 1f;
+        private Label labelTitle;
+        private Panel panelPicture;
+        private LVSmoothImage pictureDiagram;
+        private Button buttonShowConnections;
+        private Button buttonShowScada;
+
+        public GalroTixDiagramPanel()
+        {
+            InitializeComponent();
+        }
+
+        public float Zoom
+        {
+            get { return zoom; }
+        }
+
+        public Image Diagram
+        {
+            get { return pictureDiagram.Image; }
+        }
+
+        public string DiagramTitle
+        {
+            get { return labelTitle.Text; }
+            set { LVThreadSafe.SetText(labelTitle, value); }
+        }
+
+        /// <summary>
+        /// Shows the picture and title of the function: the SCADA view is offered for M167_1 only,
+        /// whose picture follows the control type (the rectifier is bridge 1 for RECTIFIER and
+        /// bridge 2 for INVERTER).
+        /// </summary>
+        public void UpdateDiagram()
+        {
+            GalroTixSettings settings = ((GalroTixModuleForm)GalroTix.GetApp().MainForm).SettingsHvdc;
+            Image diagram = null;
+            string title = null;
+            switch ((FunctionType)settings["HvdcType"].Value)
+            {
+                case FunctionType.W_RECTIFIER:
+                    diagram = Images.Dual_Thyristor_Bridge;
+                    title = Strings.TitleDualThyristorBridge;
+                    break;
+                case FunctionType.M167_1:
+                    switch ((ControlTypeEnum)settings["ControlType"].Value)
+                    {
+                        case ControlTypeEnum.RECTIFIER:
+                            diagram = Images.One_Pole_HVDC_Linked_Rectifier_Bridge_1;
+                            break;
+                        case ControlTypeEnum.INVERTER:
+                            diagram = Images.One_Pole_HVDC_Linked_Rectifier_Bridge_2;
+                            break;
+                        default:
+                            diagram = Images.One_Pole_HVDC_Independent;
+                            break;
+                    }
+                    title = Strings.TitleOnePoleHVDC;
+                    break;
+                case FunctionType.CCV_CCC:
+                    diagram = Images.Twelve_Pulse_Converter;
+                    title = Strings.TitleTwelvePulseConverter;
+                    break;
+            }
+            bool scada = (FunctionType)settings["HvdcType"].Value == FunctionType.M167_1;
+            LVThreadSafe.Run(this, () =>
+            {
+                pictureDiagram.Image = diagram;
+                labelTitle.Text = title;
+                buttonShowScada.Visible = scada;
+            });
+        }
+
+        public void ZoomIn()
+        {
+            SetZoom(Math.Min(MAX_ZOOM, zoom * ZOOM_STEP));
+        }
+
+        public void ZoomOut()
+        {
+            SetZoom(Math.Max(1f, zoom / ZOOM_STEP));
+        }
+
+        public override void OnTranslate(object paramSender, EventArgs paramEvent)
+        {
+            base.OnTranslate(paramSender, paramEvent);
+            Type resources = typeof(Strings);
+            LVThreadSafe.SetPropertyFromResKey(buttonShowConnections, resources, "ShowConnections", "Text");
+            LVThreadSafe.SetPropertyFromResKey(buttonShowScada, resources, "ShowScadaView", "Text");
+            UpdateDiagram();
+        }
+
+        private void SetZoom(float value)
+        {
+            zoom = value;
+            FitPicture();
+        }
+
+        /// <summary>
+        /// At zoom 1 the picture fits the panel; a larger zoom makes it scrollable.
+        /// </summary>
+        private void FitPicture()
+        {
+            Size area = panelPicture.ClientSize;
+            pictureDiagram.Size = new Size((int)(area.Width * zoom), (int)(area.Height * zoom));
+        }
+
+        private void OnButtonShowConnections(object sender, EventArgs e)
+        {
+            GalroTixModuleForm moduleForm = (GalroTixModuleForm)GalroTix.GetApp().Module.ModuleForm;
+            moduleForm.ConnectionsForm.ScadaView = false;
+            moduleForm.ConnectionsForm.Show();
+        }
+
+        private void OnButtonShowScada(object sender, EventArgs e)
+        {
+            GalroTixModuleForm moduleForm = (GalroTixModuleForm)GalroTix.GetApp().Module.ModuleForm;
+            moduleForm.ShowScada();
+        }
+
+        private void InitializeComponent()
+        {
+            labelTitle = new Label();
+            panelPicture = new Panel();
+            pictureDiagram = new LVSmoothImage();
+            buttonShowConnections = new Button();
+            buttonShowScada = new Button();
+            panelPicture.SuspendLayout();
+            SuspendLayout();
+
+            labelTitle.Dock = DockStyle.Top;
+            labelTitle.BackColor = Color.White;
+            labelTitle.Font = new Font("Arial Narrow", 18f, FontStyle.Bold, GraphicsUnit.Point, 0);
+            labelTitle.Height = 36;
+            labelTitle.Name = "labelTitle";
+            labelTitle.TextAlign = ContentAlignment.MiddleCenter;
+
+            panelPicture.AutoScroll = true;
+            panelPicture.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            panelPicture.BackColor = Color.White;
+            panelPicture.Location = new Point(0, 36);
+            panelPicture.Name = "panelPicture";
+            panelPicture.Size = new Size(700, 380);
+            panelPicture.Controls.Add(pictureDiagram);
+            panelPicture.Resize += delegate { FitPicture(); };
+
+            pictureDiagram.Location = new Point(0, 0);
+            pictureDiagram.Name = "pictureDiagram";
+            pictureDiagram.Size = new Size(700, 380);
+            pictureDiagram.SizeMode = PictureBoxSizeMode.Zoom;
+
+            buttonShowConnections.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            buttonShowConnections.AutoSize = true;
+            buttonShowConnections.Location = new Point(440, 422);
+            buttonShowConnections.Name = "buttonShowConnections";
+            buttonShowConnections.Size = new Size(125, 23);
+            buttonShowConnections.Text = "Show Connections";
+            buttonShowConnections.Click += OnButtonShowConnections;
+
+            buttonShowScada.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            buttonShowScada.AutoSize = true;
+            buttonShowScada.Location = new Point(570, 422);
+            buttonShowScada.Name = "buttonShowScada";
+            buttonShowScada.Size = new Size(125, 23);
+            buttonShowScada.Text = "Show SCADA View";
+            buttonShowScada.Visible = false;
+            buttonShowScada.Click += OnButtonShowScada;
+
+            BackColor = Color.White;
+            ClientSize = new Size(700, 450);
+            Controls.Add(panelPicture);
+            Controls.Add(buttonShowConnections);
+            Controls.Add(buttonShowScada);
+            Controls.Add(labelTitle);
+            DockAreas = DockAreas.Document;
+            Name = "GalroTixDiagramPanel";
+            mHelpProvider.SetShowHelp(this, true);
+            ShowInTaskbar = false;
+            panelPicture.ResumeLayout(false);
+            ResumeLayout(false);
+        }
+    }
+}
