@@ -17,7 +17,6 @@ namespace RaltaLia.AcqServer
     public class EmsUnit : MarshalByRefObject, IEmsDaiController, IAcqFrameSource
     {
         private readonly int index;
-        private readonly InputRangeE rangeInput4;
         private readonly List<string> calls = new List<string>();
         private readonly Thyristor.QState[] outputs = new Thyristor.QState[6];
         private readonly Dictionary<int, object[]> meteringInputs = new Dictionary<int, object[]>();
@@ -29,7 +28,7 @@ namespace RaltaLia.AcqServer
         public EmsUnit(int index, InputRangeE rangeInput4)
         {
             this.index = index;
-            this.rangeInput4 = rangeInput4;
+            RangeInput4 = rangeInput4;
             FiringAngle = 180;
             ArcCosine = Thyristor.ArcCosineState.ON;
             InverterLimit = 165;
@@ -37,6 +36,8 @@ namespace RaltaLia.AcqServer
             BaseFrequency = 60;
         }
 
+        /// <summary>Range switch of input 4, as a user sets it on the unit.</summary>
+        public InputRangeE RangeInput4 { get; set; }
         /// <summary>Index of the unit (0 or 1).</summary>
         public int Index { get { return index; } }
         /// <summary>True after OpenThyristors, false after CloseThyristors.</summary>
@@ -156,7 +157,7 @@ namespace RaltaLia.AcqServer
             lock (this)
             {
                 Log("GetInputRangeSettingE", input);
-                return input == 3 ? rangeInput4 : InputRangeE.E4;
+                return input == 3 ? RangeInput4 : InputRangeE.E4;
             }
         }
 
