@@ -28,6 +28,7 @@ namespace RaltaLia.Instruments.GalroTix
         private float zoom = 1f;
         private Label labelTitle;
         private Panel panelPicture;
+        private FlowLayoutPanel panelButtons;
         private LVSmoothImage pictureDiagram;
         private Button buttonShowConnections;
         private Button buttonShowScada;
@@ -150,9 +151,11 @@ namespace RaltaLia.Instruments.GalroTix
             labelTitle = new Label();
             panelPicture = new Panel();
             pictureDiagram = new LVSmoothImage();
+            panelButtons = new FlowLayoutPanel();
             buttonShowConnections = new Button();
             buttonShowScada = new Button();
             panelPicture.SuspendLayout();
+            panelButtons.SuspendLayout();
             SuspendLayout();
 
             labelTitle.Dock = DockStyle.Top;
@@ -163,30 +166,30 @@ namespace RaltaLia.Instruments.GalroTix
             labelTitle.TextAlign = ContentAlignment.MiddleCenter;
 
             panelPicture.AutoScroll = true;
-            panelPicture.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             panelPicture.BackColor = Color.White;
-            panelPicture.Location = new Point(0, 36);
+            panelPicture.Dock = DockStyle.Fill;
             panelPicture.Name = "panelPicture";
-            panelPicture.Size = new Size(700, 380);
             panelPicture.Controls.Add(pictureDiagram);
             panelPicture.Resize += delegate { FitPicture(); };
 
             pictureDiagram.Location = new Point(0, 0);
             pictureDiagram.Name = "pictureDiagram";
-            pictureDiagram.Size = new Size(700, 380);
             pictureDiagram.SizeMode = PictureBoxSizeMode.Zoom;
 
-            buttonShowConnections.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            panelButtons.Dock = DockStyle.Bottom;
+            panelButtons.FlowDirection = FlowDirection.RightToLeft;
+            panelButtons.Height = 32;
+            panelButtons.Name = "panelButtons";
+            panelButtons.Controls.Add(buttonShowScada);
+            panelButtons.Controls.Add(buttonShowConnections);
+
             buttonShowConnections.AutoSize = true;
-            buttonShowConnections.Location = new Point(440, 422);
             buttonShowConnections.Name = "buttonShowConnections";
             buttonShowConnections.Size = new Size(125, 23);
             buttonShowConnections.Text = "Show Connections";
             buttonShowConnections.Click += OnButtonShowConnections;
 
-            buttonShowScada.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             buttonShowScada.AutoSize = true;
-            buttonShowScada.Location = new Point(570, 422);
             buttonShowScada.Name = "buttonShowScada";
             buttonShowScada.Size = new Size(125, 23);
             buttonShowScada.Text = "Show SCADA View";
@@ -196,14 +199,14 @@ namespace RaltaLia.Instruments.GalroTix
             BackColor = Color.White;
             ClientSize = new Size(700, 450);
             Controls.Add(panelPicture);
-            Controls.Add(buttonShowConnections);
-            Controls.Add(buttonShowScada);
+            Controls.Add(panelButtons);
             Controls.Add(labelTitle);
             DockAreas = DockAreas.Document;
             Name = "GalroTixDiagramPanel";
             mHelpProvider.SetShowHelp(this, true);
             ShowInTaskbar = false;
             panelPicture.ResumeLayout(false);
+            panelButtons.ResumeLayout(false);
             ResumeLayout(false);
         }
     }

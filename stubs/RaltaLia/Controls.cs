@@ -72,6 +72,22 @@ namespace RaltaLia.Windows.Forms
             Text = text;
         }
 
+        /// <summary>
+        /// Draws the text itself, clipped to the label: Mono's Label draws nothing when the font is
+        /// taller than the label, as the SCADA readouts' fonts are.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            int align = (int)TextAlign;
+            using (StringFormat format = new StringFormat())
+            using (SolidBrush brush = new SolidBrush(Enabled ? ForeColor : SystemColors.GrayText))
+            {
+                format.Alignment = (align & 0x444) != 0 ? StringAlignment.Far : (align & 0x222) != 0 ? StringAlignment.Center : StringAlignment.Near;
+                format.LineAlignment = align >= 0x400 ? StringAlignment.Far : align >= 0x10 ? StringAlignment.Center : StringAlignment.Near;
+                e.Graphics.DrawString(Text, Font, brush, ClientRectangle, format);
+            }
+        }
+
         public void SetPropertyFromResKey(Type resType, string key, string property, params object[] args)
         {
             LVThreadSafe.SetPropertyFromResKey(this, resType, key, property, args);
