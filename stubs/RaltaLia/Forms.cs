@@ -190,6 +190,30 @@ namespace RaltaLia.Windows.Forms
 
     public class LVPropertyGrid : PropertyGrid
     {
+        /// <summary>Redraws the settings, keeping the selected row selected.</summary>
+        public override void Refresh()
+        {
+            GridItem selected = SelectedGridItem;
+            string name = selected == null || selected.PropertyDescriptor == null ? null : selected.PropertyDescriptor.Name;
+            base.Refresh();
+            if (name == null || SelectedGridItem == null) return;
+            GridItem root = SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            GridItem row = Find(root, name);
+            if (row != null) SelectedGridItem = row;
+        }
+
+        private static GridItem Find(GridItem item, string name)
+        {
+            if (item.PropertyDescriptor != null && item.PropertyDescriptor.Name == name) return item;
+            foreach (GridItem child in item.GridItems)
+            {
+                GridItem row = Find(child, name);
+                if (row != null) return row;
+            }
+            return null;
+        }
+
         /// <summary>Moves the splitter between the names and the values to x pixels.</summary>
         public void SetSpitterTo(int x)
         {

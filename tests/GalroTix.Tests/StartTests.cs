@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using RaltaLia.Instruments.GalroTix;
@@ -6,6 +7,7 @@ using Xunit;
 
 namespace GalroTix.Tests
 {
+    /// <summary>Issue 2: the start, File > Close and Help > Contents.</summary>
     [Collection("app")]
     public class StartTests
     {
@@ -29,11 +31,43 @@ namespace GalroTix.Tests
                 Assert.True(app.Form.HvdcSettingsPanel.Visible);
                 Assert.True(app.Form.DiagramPanel.Visible);
                 Assert.True(app.Form.HvdcGraphicPanel.Visible);
+                Assert.Equal("Thyristor Control - HVDC", app.Form.Text);
                 string status = string.Join(" ", app.Form.Controls.OfType<StatusStrip>().Single().Items.Cast<ToolStripItem>().Select(i => i.Text));
-                Assert.Contains("9063-1000", status);
-                Assert.Contains("9063-1001", status);
-                Assert.Contains("Connected", status);
+                Assert.Equal("Bridge 1 S/N: 9063-1000 Connected Bridge 2 S/N: 9063-1001 Connected", status);
             });
+        }
+
+        [Fact]
+        public void FileCloseStopsTheBridgesWritesAllSettingsAndClosesTheThyristors()
+        {
+            // The close is cancelled after the program's own closing handler has run, so the
+            // window stays for the other tests.
+            CancelEventHandler keepOpen = (sender, e) => e.Cancel = true;
+            app.Ui(() => app.Form.FormClosing += new FormClosingEventHandler(keepOpen));
+            try
+            {
+                var main = app.CallsDuring(app.Main, () => app.MenuItem(0, 0).PerformClick());
+                Assert.Equal("unit 0: SetThyristorPower(False)", main.First());
+                Assert.Contains("unit 0: SetThyristorKi(10)", main);
+                Assert.Equal("unit 0: CloseThyristors()", main.Last());
+                Assert.False(app.Main.Opened);
+                Assert.False(app.Dual.Opened);
+            }
+            finally
+            {
+                app.Ui(() => app.Form.FormClosing -= new FormClosingEventHandler(keepOpen));
+                app.Ui(() => { app.Main.OpenThyristors(); app.Dual.OpenThyristors(); });
+            }
+        }
+
+        [Fact]
+        public void HelpContentsShowsItsMessageBox()
+        {
+            app.Form.BeginInvoke((MethodInvoker)(() => app.MenuItem(2, 0).PerformClick()));
+            Form box = null;
+            Assert.True(AppFixture.Eventually(() =>
+                (box = app.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Help"))) != null));
+            app.Ui(() => box.Close());
         }
     }
 }
