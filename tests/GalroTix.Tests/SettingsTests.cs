@@ -94,6 +94,7 @@ namespace GalroTix.Tests
         public void M167CommandIsScaledToPercentPerControlType(ControlTypeEnum controlType, string main, string dual)
         {
             Choose(FunctionType.M167_1, controlType);
+            app.Ui(() => app.Settings["DeltaI"].Value = 0.05f);
             var dualCalls = app.CallsDuring(app.Dual, () =>
                 Assert.Equal(main, app.CallsDuring(app.Main, () => app.Settings["Command"].Value = 1.5f).Single(c => c.Contains("Command("))));
             Assert.Equal(dual, dualCalls.SingleOrDefault(c => c.Contains("Command(")));
