@@ -140,11 +140,14 @@ namespace GalroTix.Tests
             try
             {
                 app.Main.RangeInput4 = InputRangeE.E2;
+                Assert.True(AppFixture.Eventually(() => app.Ui(() => app.Settings["StartStop"].ReadOnly && !app.Form.HvdcGraphicPanel.ButtonStartStop.Enabled)));
+                // A function chosen earlier under E4 may still have had its request pending.
+                System.Threading.Thread.Sleep(1200);
                 int asked = Count("host: SendRangeUpdateNeeded(E4)");
                 app.Choose(FunctionType.M167_1);
-                Assert.True(AppFixture.Eventually(() => app.Ui(() => app.Settings["StartStop"].ReadOnly && !app.Form.HvdcGraphicPanel.ButtonStartStop.Enabled)));
-                System.Threading.Thread.Sleep(2200);
+                System.Threading.Thread.Sleep(3200);
                 Assert.Equal(asked + 1, Count("host: SendRangeUpdateNeeded(E4)"));
+                app.Ui(() => Assert.True(app.Settings["StartStop"].ReadOnly && !app.Form.HvdcGraphicPanel.ButtonStartStop.Enabled));
             }
             finally
             {

@@ -104,7 +104,7 @@ namespace GalroTix.Tests
         public void OutsideM167TheCommandIsSentAsIs()
         {
             Choose(FunctionType.W_RECTIFIER);
-            Assert.Contains("unit 0: SetThyristorCommand(42)", app.CallsDuring(app.Main, () => app.Settings["Command"].Value = 42f));
+            Assert.Contains("unit 0: SetThyristorCommand(1.5)", app.CallsDuring(app.Main, () => app.Settings["Command"].Value = 1.5f));
         }
 
         [Theory]
