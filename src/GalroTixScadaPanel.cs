@@ -528,7 +528,16 @@ namespace RaltaLia.Instruments.GalroTix
             }
             else if (name == "Bridge2Command")
             {
-                this.bridge2CmdUpDown.Value = Convert.ToDecimal(mainForm.SettingsHvdc["Bridge2Command"].Value);
+                // In control type 4 the bridge 2 box shows the main command, so Bridge2Command
+                // belongs to the bridge 1 box, as in the two command handlers.
+                if (((int) mainForm.SettingsHvdc["ControlType"].Value) == 4)
+                {
+                    this.bridge1CmdUpDown.Value = Convert.ToDecimal(mainForm.SettingsHvdc["Bridge2Command"].Value);
+                }
+                else
+                {
+                    this.bridge2CmdUpDown.Value = Convert.ToDecimal(mainForm.SettingsHvdc["Bridge2Command"].Value);
+                }
             }
             else if (name == "StartStop")
             {

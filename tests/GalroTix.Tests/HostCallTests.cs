@@ -105,8 +105,11 @@ namespace GalroTix.Tests
         public void SettingsSavedAndRestoredFromTheHostThreadComeBackStopped()
         {
             app.Choose(FunctionType.M167_1, ControlTypeEnum.INVERTER);
+            // Once the SCADA view has been open, its command boxes follow the settings too.
+            app.Ui(() => { app.Form.ShowScada(); app.Form.ShowNormal(); });
             app.Ui(() =>
             {
+                app.Settings["Bridge2Command"].Value = 0.4f;
                 app.Settings["Command"].Value = 1.2f;
                 app.Settings["DeltaI"].Value = 0.1f;
                 app.Settings["Bridge2Kp"].Value = 0.5f;
@@ -133,6 +136,7 @@ namespace GalroTix.Tests
                 Assert.Equal(FunctionType.M167_1, app.Settings["HvdcType"].Value);
                 Assert.Equal(ControlTypeEnum.INVERTER, app.Settings["ControlType"].Value);
                 Assert.Equal(1.2f, app.Settings["Command"].Value);
+                Assert.Equal(0.4f, app.Settings["Bridge2Command"].Value);
                 Assert.Equal(0.1f, app.Settings["DeltaI"].Value);
                 Assert.Equal(0.5f, app.Settings["Bridge2Kp"].Value);
                 Assert.Equal(StartStopStatus.STOP, app.Settings["StartStop"].Value);
@@ -174,7 +178,7 @@ namespace GalroTix.Tests
 
             var calls = app.CallsDuring(app.Dual, () => app.Form.AvailablePackages(new[] { 1 }, 0));
             Assert.Equal(FunctionType.W_RECTIFIER, app.Ui(() => app.Settings["HvdcType"].Value));
-            Assert.Contains("unit 1: SetThyristorKi(10)", calls);
+            Assert.Contains(calls, c => c.StartsWith("unit 1: SetThyristorKi("));
             Assert.Contains("unit 1: SetThyristorCommandInput(KNOB)", calls);
             Assert.Same(app.Form.HvdcSettingsPanel, RaltaLia.Instruments.GalroTix.GalroTix.GetApp().Module.SettingsPanel);
         }

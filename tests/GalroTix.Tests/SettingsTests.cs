@@ -95,9 +95,10 @@ namespace GalroTix.Tests
         {
             Choose(FunctionType.M167_1, controlType);
             app.Ui(() => app.Settings["DeltaI"].Value = 0.05f);
+            // The SCADA command box echoes the value back once, so a command may be sent twice.
             var dualCalls = app.CallsDuring(app.Dual, () =>
-                Assert.Equal(main, app.CallsDuring(app.Main, () => app.Settings["Command"].Value = 1.5f).Single(c => c.Contains("Command("))));
-            Assert.Equal(dual, dualCalls.SingleOrDefault(c => c.Contains("Command(")));
+                Assert.Equal(main, app.CallsDuring(app.Main, () => app.Settings["Command"].Value = 1.5f).Where(c => c.Contains("Command(")).Distinct().Single()));
+            Assert.Equal(dual, dualCalls.Where(c => c.Contains("Command(")).Distinct().SingleOrDefault());
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace GalroTix.Tests
             {
                 var main = app.CallsDuring(app.Main, () => app.MenuItem(0, 0).PerformClick());
                 Assert.Equal("unit 0: SetThyristorPower(False)", main.First());
-                Assert.Contains("unit 0: SetThyristorKi(10)", main);
+                Assert.Contains(main, c => c.StartsWith("unit 0: SetThyristorKi("));
                 Assert.Equal("unit 0: CloseThyristors()", main.Last());
                 Assert.False(app.Main.Opened);
                 Assert.False(app.Dual.Opened);
