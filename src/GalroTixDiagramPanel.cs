@@ -51,7 +51,6 @@ namespace RaltaLia.Instruments.GalroTix
         public string DiagramTitle
         {
             get { return labelTitle.Text; }
-            set { LVThreadSafe.SetText(labelTitle, value); }
         }
 
         /// <summary>

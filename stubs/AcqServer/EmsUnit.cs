@@ -38,8 +38,6 @@ namespace RaltaLia.AcqServer
 
         /// <summary>Range switch of input 4, as a user sets it on the unit.</summary>
         public InputRangeE RangeInput4 { get; set; }
-        /// <summary>Index of the unit (0 or 1).</summary>
-        public int Index { get { return index; } }
         /// <summary>True after OpenThyristors, false after CloseThyristors.</summary>
         public bool Opened { get; private set; }
         /// <summary>Last SetThyristorPower.</summary>
@@ -87,13 +85,7 @@ namespace RaltaLia.AcqServer
         public int BaseFrequency { get; private set; }
         /// <summary>Last SetStartMeteringAcq.</summary>
         public bool MeteringStarted { get; private set; }
-        /// <summary>Sequence number of the newest frames (0 before any reading).</summary>
-        public int Sequence { get { lock (this) return sequence; } }
-
-        /// <summary>Every call received, in order, as printed. Lock the unit to read it; see <see cref="GetCalls"/>.</summary>
-        public List<string> Calls { get { return calls; } }
-
-        /// <summary>A copy of <see cref="Calls"/>.</summary>
+        /// <summary>A copy of every call received, in order, as printed.</summary>
         public List<string> GetCalls()
         {
             lock (this) return new List<string>(calls);
