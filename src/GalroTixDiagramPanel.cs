@@ -14,7 +14,7 @@ namespace RaltaLia.Instruments.GalroTix
 {
     /// <summary>
     /// Document panel of the normal view: the diagram and title of the chosen function, with the
-    /// buttons that open the connections window and, for M167_1, the SCADA view.
+    /// button that opens the SCADA view for M167_1.
     /// </summary>
     public class GalroTixDiagramPanel : DockContent
     {
@@ -30,7 +30,6 @@ namespace RaltaLia.Instruments.GalroTix
         private Panel panelPicture;
         private FlowLayoutPanel panelButtons;
         private LVSmoothImage pictureDiagram;
-        private Button buttonShowConnections;
         private Button buttonShowScada;
 
         public GalroTixDiagramPanel()
@@ -112,7 +111,6 @@ namespace RaltaLia.Instruments.GalroTix
         {
             base.OnTranslate(paramSender, paramEvent);
             Type resources = typeof(Strings);
-            LVThreadSafe.SetPropertyFromResKey(buttonShowConnections, resources, "ShowConnections", "Text");
             LVThreadSafe.SetPropertyFromResKey(buttonShowScada, resources, "ShowScadaView", "Text");
             UpdateDiagram();
         }
@@ -132,13 +130,6 @@ namespace RaltaLia.Instruments.GalroTix
             pictureDiagram.Size = new Size((int)(area.Width * zoom), (int)(area.Height * zoom));
         }
 
-        private void OnButtonShowConnections(object sender, EventArgs e)
-        {
-            GalroTixModuleForm moduleForm = (GalroTixModuleForm)GalroTix.GetApp().Module.ModuleForm;
-            moduleForm.ConnectionsForm.ScadaView = false;
-            moduleForm.ConnectionsForm.Show();
-        }
-
         private void OnButtonShowScada(object sender, EventArgs e)
         {
             GalroTixModuleForm moduleForm = (GalroTixModuleForm)GalroTix.GetApp().Module.ModuleForm;
@@ -151,7 +142,6 @@ namespace RaltaLia.Instruments.GalroTix
             panelPicture = new Panel();
             pictureDiagram = new LVSmoothImage();
             panelButtons = new FlowLayoutPanel();
-            buttonShowConnections = new Button();
             buttonShowScada = new Button();
             panelPicture.SuspendLayout();
             panelButtons.SuspendLayout();
@@ -180,13 +170,6 @@ namespace RaltaLia.Instruments.GalroTix
             panelButtons.Height = 32;
             panelButtons.Name = "panelButtons";
             panelButtons.Controls.Add(buttonShowScada);
-            panelButtons.Controls.Add(buttonShowConnections);
-
-            buttonShowConnections.AutoSize = true;
-            buttonShowConnections.Name = "buttonShowConnections";
-            buttonShowConnections.Size = new Size(125, 23);
-            buttonShowConnections.Text = "Show Connections";
-            buttonShowConnections.Click += OnButtonShowConnections;
 
             buttonShowScada.AutoSize = true;
             buttonShowScada.Name = "buttonShowScada";

@@ -46,6 +46,7 @@ namespace RaltaLia.Instruments.GalroTix
         public RaltaLia.Windows.Forms.Meter meter1;
         private RaltaLia.Windows.Forms.LVCheckBox contRefreshButton;
         private RaltaLia.Windows.Forms.LVCheckBox refreshButton;
+        private System.Windows.Forms.Button buttonShowConnections;
 
         // Fields
         private GalroTixModuleForm moduleForm;
@@ -298,6 +299,7 @@ namespace RaltaLia.Instruments.GalroTix
             base.OnTranslate(paramSender, paramEvent);
             metersGroupBox.SetPropertyFromResKey(resTranslationType, "Meters", "Text", null);
             labelStartStop.SetPropertyFromResKey(resTranslationType, "StartStop", "Text", null);
+            LVThreadSafe.SetPropertyFromResKey(buttonShowConnections, resTranslationType, "ShowConnections", "Text");
 
             // Default title. It stays in place for M167_1 when its command input is not the
             // knob.
@@ -583,6 +585,7 @@ namespace RaltaLia.Instruments.GalroTix
             this.buttonStartStop = new RaltaLia.Windows.Forms.LVCheckBox();
             this.secondKnobGrpBox = new RaltaLia.Windows.Forms.LVGroupBox();
             this.secondKnobButton = new RaltaLia.Windows.Forms.LVKnobBtn();
+            this.buttonShowConnections = new System.Windows.Forms.Button();
             this.metersGroupBox.SuspendLayout();
             this.firstKnobGrpBox.SuspendLayout();
             this.secondKnobGrpBox.SuspendLayout();
@@ -777,6 +780,18 @@ namespace RaltaLia.Instruments.GalroTix
             this.secondKnobButton.Value = 10000;
             this.secondKnobButton.ValueChanged += new RaltaLia.Windows.Forms.KnobButtonChanged(this.OnSecondKnobButtonMovement);
             // 
+            // buttonShowConnections
+            // 
+            this.buttonShowConnections.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonShowConnections.AutoSize = true;
+            this.buttonShowConnections.Location = new System.Drawing.Point(887, 154);
+            this.buttonShowConnections.Name = "buttonShowConnections";
+            this.buttonShowConnections.Size = new System.Drawing.Size(125, 23);
+            this.buttonShowConnections.TabIndex = 16;
+            this.buttonShowConnections.Text = "Show Connections";
+            this.buttonShowConnections.UseVisualStyleBackColor = true;
+            this.buttonShowConnections.Click += new System.EventHandler(this.OnButtonShowConnections);
+            // 
             // GalroTixGraphicPanel
             // 
             this.AllowEndUserDocking = false;
@@ -789,6 +804,7 @@ namespace RaltaLia.Instruments.GalroTix
             this.Controls.Add(this.labelStartStop);
             this.Controls.Add(this.buttonStartStop);
             this.Controls.Add(this.firstKnobGrpBox);
+            this.Controls.Add(this.buttonShowConnections);
             this.DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas.DockBottom;
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;

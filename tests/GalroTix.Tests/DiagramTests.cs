@@ -77,7 +77,7 @@ namespace GalroTix.Tests
         public void ConnectionsWindowShowsTheFacadeAndHidesOnClose()
         {
             app.Choose(FunctionType.CCV_CCC);
-            Click(app.Form.DiagramPanel, "buttonShowConnections");
+            Click(app.Form.HvdcGraphicPanel, "buttonShowConnections");
             app.Ui(() =>
             {
                 Assert.True(app.Form.ConnectionsForm.Visible);
@@ -88,7 +88,7 @@ namespace GalroTix.Tests
                 Assert.False(app.Form.ConnectionsForm.IsDisposed);
             });
             app.Choose(FunctionType.M167_1);
-            Click(app.Form.DiagramPanel, "buttonShowConnections");
+            Click(app.Form.HvdcGraphicPanel, "buttonShowConnections");
             app.Ui(() => Assert.Equal(Picture("One_Pole_HVDC_Facade"), app.Form.ConnectionsForm.Connections.Size));
             app.Ui(() => app.Form.ConnectionsForm.Close());
         }
