@@ -25,11 +25,6 @@ namespace RaltaLia.Instruments.GalroTix
         /// </summary>
         public bool ScadaView { get; set; }
 
-        public Image Connections
-        {
-            get { return pictureConnections.Image; }
-        }
-
         public override void OnTranslate(object sender, EventArgs e)
         {
             base.OnTranslate(sender, e);

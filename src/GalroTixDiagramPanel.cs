@@ -37,21 +37,6 @@ namespace RaltaLia.Instruments.GalroTix
             InitializeComponent();
         }
 
-        public float Zoom
-        {
-            get { return zoom; }
-        }
-
-        public Image Diagram
-        {
-            get { return pictureDiagram.Image; }
-        }
-
-        public string DiagramTitle
-        {
-            get { return labelTitle.Text; }
-        }
-
         /// <summary>
         /// Shows the picture and title of the function: the SCADA view is offered for M167_1 only,
         /// whose picture follows the control type (the rectifier is bridge 1 for RECTIFIER and

@@ -23,11 +23,6 @@ namespace RaltaLia.Instruments.GalroTix
         /// </summary>
         public bool ScadaView { get; set; }
 
-        public Image Schematic
-        {
-            get { return pictureSchematic.Image; }
-        }
-
         public override void OnTranslate(object sender, EventArgs e)
         {
             base.OnTranslate(sender, e);

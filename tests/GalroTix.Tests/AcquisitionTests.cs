@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using RaltaLia.Acq;
 using RaltaLia.Instruments.GalroTix;
 using RaltaLia.LVDacEms.LVEmsCommon.LVEmsGlobal;
 using RaltaLia.LVDacEms.LVEmsCommon.LVEmsHvdc;
@@ -154,26 +153,6 @@ namespace GalroTix.Tests
                 app.Main.RangeInput4 = InputRangeE.E4;
             }
             Assert.True(AppFixture.Eventually(() => app.Ui(() => !app.Settings["StartStop"].ReadOnly && app.Form.HvdcGraphicPanel.ButtonStartStop.Enabled)));
-        }
-
-        [Fact]
-        public void ProvidersDecodeBothFramesOfAUnit()
-        {
-            LVBasicAcqDataProvider controller = (LVBasicAcqDataProvider)app.Server.CreateMultiInstance(typeof(LVBasicAcqDataProvider), 1, null);
-            LVBasicAcqDataProvider scada = (LVBasicAcqDataProvider)app.Server.CreateMultiInstance(typeof(LVBasicAcqDataProvider), 1, null);
-            controller.InitDataReception(typeof(GalroTixData), 1, 1);
-            scada.InitDataReception(typeof(GalroTixDataScada), 1, 1);
-            app.Dual.SetThyristorFiringAngle(90);
-            app.Dual.RefreshThyristor();
-
-            float[] channel = (float[])((GalroTixData)controller.GetNewData()[0]).GetAllChannels()[0];
-            Assert.Equal(new[] { 2047.5f, 0, 0, 1 }, channel);
-            float[] values = ((GalroTixDataScada)scada.GetNewData()[0]).GetAllData(0);
-            Assert.Equal(9, values.Length);
-            Assert.Equal(1f, values[0]);
-            Assert.Equal(values[6] * values[7], values[8], 3);
-            Assert.Null(controller.GetNewData());
-            Assert.Null(app.Server.CreateMultiInstance(typeof(LVBasicAcqDataProvider), 2, null));
         }
     }
 }

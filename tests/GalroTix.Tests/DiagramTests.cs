@@ -28,6 +28,11 @@ namespace GalroTix.Tests
             return ((Image)typeof(Images).GetProperty(name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null, null)).Size;
         }
 
+        private static Size Shown(Control parent, string picture)
+        {
+            return AppFixture.Find<PictureBox>(parent, picture).Image.Size;
+        }
+
         private GalroTixScadaPanel Scada { get { return app.Form.ScadaPanel; } }
 
         private string Readout(string name)
@@ -51,8 +56,8 @@ namespace GalroTix.Tests
             app.Choose(function, controlType);
             app.Ui(() =>
             {
-                Assert.Equal(Picture(picture), app.Form.DiagramPanel.Diagram.Size);
-                Assert.Equal(title, app.Form.DiagramPanel.DiagramTitle);
+                Assert.Equal(Picture(picture), Shown(app.Form.DiagramPanel, "pictureDiagram"));
+                Assert.Equal(title, AppFixture.Find<Label>(app.Form.DiagramPanel, "labelTitle").Text);
                 Assert.Equal(scada, AppFixture.Find<Button>(app.Form.DiagramPanel, "buttonShowScada").Visible);
             });
         }
@@ -64,11 +69,10 @@ namespace GalroTix.Tests
             {
                 Size fitted = AppFixture.Find<PictureBox>(app.Form.DiagramPanel, "pictureDiagram").Size;
                 app.MenuItem(1, 2).PerformClick();
-                Assert.Equal(1.25f, app.Form.DiagramPanel.Zoom);
                 Assert.True(AppFixture.Find<PictureBox>(app.Form.DiagramPanel, "pictureDiagram").Width > fitted.Width);
                 app.MenuItem(1, 3).PerformClick();
                 app.MenuItem(1, 3).PerformClick();
-                Assert.Equal(1f, app.Form.DiagramPanel.Zoom);
+                Assert.Equal(fitted, AppFixture.Find<PictureBox>(app.Form.DiagramPanel, "pictureDiagram").Size);
                 Assert.Equal(System.Windows.Forms.Shortcut.CtrlIns, app.MenuItem(1, 2).Shortcut);
             });
         }
@@ -82,14 +86,14 @@ namespace GalroTix.Tests
             {
                 Assert.True(app.Form.ConnectionsForm.Visible);
                 Assert.Equal("Connections", app.Form.ConnectionsForm.Text);
-                Assert.Equal(Picture("Twelve_Pulse_Converter_Facade"), app.Form.ConnectionsForm.Connections.Size);
+                Assert.Equal(Picture("Twelve_Pulse_Converter_Facade"), Shown(app.Form.ConnectionsForm, "pictureConnections"));
                 app.Form.ConnectionsForm.Close();
                 Assert.False(app.Form.ConnectionsForm.Visible);
                 Assert.False(app.Form.ConnectionsForm.IsDisposed);
             });
             app.Choose(FunctionType.M167_1);
             Click(app.Form.HvdcGraphicPanel, "buttonShowConnections");
-            app.Ui(() => Assert.Equal(Picture("One_Pole_HVDC_Facade"), app.Form.ConnectionsForm.Connections.Size));
+            app.Ui(() => Assert.Equal(Picture("One_Pole_HVDC_Facade"), Shown(app.Form.ConnectionsForm, "pictureConnections")));
             app.Ui(() => app.Form.ConnectionsForm.Close());
         }
 
@@ -192,9 +196,9 @@ namespace GalroTix.Tests
             app.Ui(() =>
             {
                 Assert.True(app.Form.ConnectionsForm.ScadaView);
-                Assert.Equal(Picture("One_Pole_HVDC_Scada_Facade"), app.Form.ConnectionsForm.Connections.Size);
+                Assert.Equal(Picture("One_Pole_HVDC_Scada_Facade"), Shown(app.Form.ConnectionsForm, "pictureConnections"));
                 Assert.True(app.Form.SchematicForm.Visible);
-                Assert.Equal(Picture("One_Pole_HVDC_Schematic"), app.Form.SchematicForm.Schematic.Size);
+                Assert.Equal(Picture("One_Pole_HVDC_Schematic"), Shown(app.Form.SchematicForm, "pictureSchematic"));
                 app.Form.SchematicForm.Close();
                 Assert.False(app.Form.SchematicForm.Visible);
                 app.Form.ConnectionsForm.Close();

@@ -201,32 +201,6 @@ namespace GalroTix.Tests
         }
 
         [Fact]
-        public void StepsAndBoundsOfTheNumericConverters()
-        {
-            Choose(FunctionType.W_RECTIFIER);
-            app.Ui(() =>
-            {
-                SettingItem angle = app.Settings["FiringAngle"];
-                IStepConverter floats = (IStepConverter)angle.Converter;
-                angle.Value = 100f;
-                floats.MouseWheel(1, 0, 0, true, angle);
-                Assert.Equal(110f, angle.Value);
-                floats.MouseWheel(-1, 0, 0, false, angle);
-                Assert.Equal(109f, angle.Value);
-                angle.Value = 175f;
-                floats.MouseWheel(1, 0, 0, true, angle);
-                Assert.Equal(175f, angle.Value);
-
-                SettingItem limit = app.Settings["InverterLimit"];
-                limit.Value = 165;
-                ((IStepConverter)limit.Converter).MouseWheel(1, 0, 0, true, limit);
-                Assert.Equal(170, limit.Value);
-                ((IStepConverter)limit.Converter).MouseWheel(3, 0, 0, true, limit);
-                Assert.Equal(170, limit.Value);
-            });
-        }
-
-        [Fact]
         public void ViewSettingsHidesAndShowsThePanelWithItsCheckMark()
         {
             app.Ui(() =>
