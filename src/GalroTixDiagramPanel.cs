@@ -47,6 +47,7 @@ namespace RaltaLia.Instruments.GalroTix
             GalroTixSettings settings = ((GalroTixModuleForm)GalroTix.GetApp().MainForm).SettingsHvdc;
             Image diagram = null;
             string title = null;
+            bool scada = false;
             switch ((FunctionType)settings["HvdcType"].Value)
             {
                 case FunctionType.W_RECTIFIER:
@@ -67,13 +68,13 @@ namespace RaltaLia.Instruments.GalroTix
                             break;
                     }
                     title = Strings.TitleOnePoleHVDC;
+                    scada = true;
                     break;
                 case FunctionType.CCV_CCC:
                     diagram = Images.Twelve_Pulse_Converter;
                     title = Strings.TitleTwelvePulseConverter;
                     break;
             }
-            bool scada = (FunctionType)settings["HvdcType"].Value == FunctionType.M167_1;
             LVThreadSafe.Run(this, () =>
             {
                 pictureDiagram.Image = diagram;

@@ -73,6 +73,7 @@ namespace RaltaLia.Acq
     {
         private readonly IAcqFrameSource source;
         private Type dataType;
+        private LVAcqDataType frameType;
         private int lastSequence;
 
         public LVBasicAcqDataProvider(IAcqFrameSource source)
@@ -83,15 +84,16 @@ namespace RaltaLia.Acq
         public void InitDataReception(Type type, int moduleIndex, int nbData)
         {
             dataType = type;
+            frameType = ((LVAcqData)Activator.CreateInstance(type, true)).DataType;
         }
 
         public LVAcqData[] GetNewData()
         {
-            LVAcqData data = (LVAcqData)Activator.CreateInstance(dataType, true);
             int sequence;
-            byte[] bytes = source.GetNewFrame(data.DataType, lastSequence, out sequence);
+            byte[] bytes = source.GetNewFrame(frameType, lastSequence, out sequence);
             if (bytes == null) return null;
             lastSequence = sequence;
+            LVAcqData data = (LVAcqData)Activator.CreateInstance(dataType, true);
             data.SetBytes(bytes);
             return new LVAcqData[] { data };
         }

@@ -67,12 +67,13 @@ namespace GalroTix.Tests
         {
             app.Ui(() =>
             {
-                Size fitted = AppFixture.Find<PictureBox>(app.Form.DiagramPanel, "pictureDiagram").Size;
+                PictureBox picture = AppFixture.Find<PictureBox>(app.Form.DiagramPanel, "pictureDiagram");
+                Size fitted = picture.Size;
                 app.MenuItem(1, 2).PerformClick();
-                Assert.True(AppFixture.Find<PictureBox>(app.Form.DiagramPanel, "pictureDiagram").Width > fitted.Width);
+                Assert.True(picture.Width > fitted.Width);
                 app.MenuItem(1, 3).PerformClick();
                 app.MenuItem(1, 3).PerformClick();
-                Assert.Equal(fitted, AppFixture.Find<PictureBox>(app.Form.DiagramPanel, "pictureDiagram").Size);
+                Assert.Equal(fitted, picture.Size);
                 Assert.Equal(System.Windows.Forms.Shortcut.CtrlIns, app.MenuItem(1, 2).Shortcut);
             });
         }
