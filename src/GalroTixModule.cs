@@ -27,8 +27,6 @@ namespace RaltaLia.Instruments.GalroTix
         RaltaLia.Acq.IAcqClient acqClient2;
         RaltaLia.Acq.IAcqClient acqClientScada;
         RaltaLia.Acq.IAcqClient acqClientScada2;
-        GalroTixData hvdcData;
-        GalroTixDataScada hvdcDataScada;
 
         /// <summary>
         /// -1 means no module index assigned; the SetModule9063 methods must be called before
@@ -49,15 +47,14 @@ namespace RaltaLia.Instruments.GalroTix
         }
 
         /// <summary>
-        /// Assumes StartThreads has run; otherwise the acq clients are null and the casts or calls
-        /// throw.
+        /// Stops the acq clients that StartThreads started, if it has run.
         /// </summary>
         public override void Dispose()
         {
-            ((RaltaLia.Acq.LVAcqClient)acqClient).StopThread();
-            ((RaltaLia.Acq.LVAcqClient)acqClient2).StopThread();
-            ((RaltaLia.Acq.LVAcqClient)acqClientScada).StopThread();
-            ((RaltaLia.Acq.LVAcqClient)acqClientScada2).StopThread();
+            ((RaltaLia.Acq.LVAcqClient)acqClient)?.StopThread();
+            ((RaltaLia.Acq.LVAcqClient)acqClient2)?.StopThread();
+            ((RaltaLia.Acq.LVAcqClient)acqClientScada)?.StopThread();
+            ((RaltaLia.Acq.LVAcqClient)acqClientScada2)?.StopThread();
             base.Dispose();
         }
 
@@ -219,17 +216,17 @@ namespace RaltaLia.Instruments.GalroTix
 
             try
             {
-                // A failed cast to GalroTixData drops through to the SCADA branch, so exceptions
-                // here select the data type rather than signal errors.
-                hvdcData = (GalroTixData)aData[0];
+                // A failed cast to GalroTixData drops through to the SCADA branch, so only that
+                // exception selects the data type.
+                GalroTixData hvdcData = (GalroTixData)aData[0];
                 ArrayList all = hvdcData.GetAllChannels();
                 ((GalroTixModuleForm)base.ModuleForm).UpdateData((float[])all[0]);
             }
-            catch
+            catch (InvalidCastException)
             {
                 try
                 {
-                    hvdcDataScada = (GalroTixDataScada)aData[0];
+                    GalroTixDataScada hvdcDataScada = (GalroTixDataScada)aData[0];
                     // SCADA data is always read with module9063Index, even when it arrived through
                     // the dual-index client.
                     float[] all = hvdcDataScada.GetAllData(module9063Index);

@@ -753,6 +753,7 @@ namespace RaltaLia.Instruments.GalroTix
                 {
                     components.Dispose();
                 }
+                timerRefresh.Dispose();
             }
             base.Dispose(disposing);
         }

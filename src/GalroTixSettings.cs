@@ -1620,6 +1620,14 @@ namespace RaltaLia.Instruments.GalroTix
 			this.WriteSetting("Kp");
 			this.WriteSetting("Ki");
 
+			this.WriteSetting("Bridge2FiringAngle");
+			this.WriteSetting("Bridge2Q1");
+			this.WriteSetting("Bridge2Q2");
+			this.WriteSetting("Bridge2Q3");
+			this.WriteSetting("Bridge2Q4");
+			this.WriteSetting("Bridge2Q5");
+			this.WriteSetting("Bridge2Q6");
+			this.WriteSetting("Bridge2ControlInput");
 			this.WriteSetting("Bridge2CommandInput");
 			this.WriteSetting("Bridge2ArcCosine");
 			this.WriteSetting("Bridge2InverterLimit");
@@ -1706,7 +1714,9 @@ namespace RaltaLia.Instruments.GalroTix
 					break;
 				case "HvdcType":
 					// The range check is paused while the function is rebuilt. It is restarted
-					// only for the three known types, so any other type leaves it stopped.
+					// only for the three known types, so any other type leaves it stopped. Its ticks
+					// run on the form's thread, as they change the form and the settings.
+					rangeTimer.SynchronizingObject = lvForm;
 					rangeTimer.Stop();
 					// This flag lets the next range check prompt once for the new function.
 					this.fctChanged = true;
@@ -2350,8 +2360,8 @@ namespace RaltaLia.Instruments.GalroTix
 		}
 
 		/// <summary>
-		/// Runs on a timer thread once per second. It stops operation and locks Start/Stop whenever
-		/// input 4 is not set to range E4.
+		/// Runs on the form's thread once per second. It stops operation and locks Start/Stop
+		/// whenever input 4 is not set to range E4.
 		/// </summary>
 		private void OnTimerRange(Object source, ElapsedEventArgs e)
 		{
@@ -2368,8 +2378,7 @@ namespace RaltaLia.Instruments.GalroTix
 			this.rangeTimer.Stop();
 
 			#region Culture settings
-			// Timer callbacks run on a pool thread, which does not carry the UI culture. It is set
-			// here so the localized strings below use the selected language.
+			// The UI culture is set here so the localized strings below use the selected language.
 			Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.CreateSpecificCulture(LVLanguage.GetLanguage());
 			#endregion
 

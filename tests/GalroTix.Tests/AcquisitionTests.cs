@@ -134,12 +134,39 @@ namespace GalroTix.Tests
         }
 
         [Fact]
+        public void ClosingTheWindowInTheScadaViewEndsItsContinuousRefresh()
+        {
+            app.Choose(FunctionType.M167_1);
+            app.Ui(() => app.Form.ShowScada());
+            try
+            {
+                app.Ui(() => app.Form.Close());
+                System.Threading.Thread.Sleep(700);
+                int closed = Count("unit 0: RefreshThyristor()");
+                System.Threading.Thread.Sleep(1100);
+                Assert.Equal(closed, Count("unit 0: RefreshThyristor()"));
+            }
+            finally
+            {
+                RaltaLia.Instruments.GalroTix.GalroTix.GetApp().Module.Dispose();
+                app.Start();
+            }
+        }
+
+        [Fact]
         public void InputFourOffRangeE4LocksStartStopAndAsksTheHostOnce()
         {
+            // The check runs on the window's thread: it stops the bridges there.
+            bool? onWindowThread = null;
+            SettingsHandler stopped = (sender, e) => onWindowThread = !app.Form.InvokeRequired;
+            app.Ui(() => app.Settings["StartStop"].Value = StartStopStatus.START);
+            app.Ui(() => app.Settings["StartStop"].SettingsChanged += stopped);
             try
             {
                 app.Main.RangeInput4 = InputRangeE.E2;
                 Assert.True(AppFixture.Eventually(() => app.Ui(() => app.Settings["StartStop"].ReadOnly && !app.Form.HvdcGraphicPanel.ButtonStartStop.Enabled)));
+                app.Ui(() => app.Settings["StartStop"].SettingsChanged -= stopped);
+                Assert.True(onWindowThread);
                 // A function chosen earlier under E4 may still have had its request pending.
                 System.Threading.Thread.Sleep(1200);
                 int asked = Count("host: SendRangeUpdateNeeded(E4)");

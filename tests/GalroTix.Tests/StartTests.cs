@@ -46,10 +46,15 @@ namespace GalroTix.Tests
             app.Ui(() => app.Form.FormClosing += new FormClosingEventHandler(keepOpen));
             try
             {
+                int dualBefore = app.Dual.GetCalls().Count;
                 var main = app.CallsDuring(app.Main, () => app.MenuItem(0, 0).PerformClick());
                 Assert.Equal("unit 0: SetThyristorPower(False)", main.First());
                 Assert.Contains(main, c => c.StartsWith("unit 0: SetThyristorKi("));
                 Assert.Equal("unit 0: CloseThyristors()", main.Last());
+                // The settings backup reaches every bridge 2 setting of the dual unit.
+                var dual = app.Dual.GetCalls().Skip(dualBefore).ToList();
+                foreach (string call in new[] { "FiringAngle", "Output1P", "Output3N", "ControlInput", "Kp" })
+                    Assert.Contains(dual, c => c.StartsWith("unit 1: SetThyristor" + call + "("));
                 Assert.False(app.Main.Opened);
                 Assert.False(app.Dual.Opened);
             }
