@@ -849,7 +849,12 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge2AlphaLabel.Height = (int) (50.0 * (((double) height) / num7));
             this.bridge2CmdUpDown.Height = (int) (50.0 * (((double) height) / num7));
             // Font size is 0.63 of label height. Any exception here is swallowed, so those labels
-            // keep their previous font. The command boxes are not refitted.
+            // keep their previous font; a font that was replaced is disposed. The command boxes are
+            // not refitted.
+            Label[] labels = { this.bridge1ELabel, this.bridge1ILabel, this.bridge1PLabel, this.bridge1QLabel, this.bridge1DPFLabel,
+                this.bridge2ELabel, this.bridge2ILabel, this.bridge2PLabel, this.bridge2QLabel, this.bridge2DPFLabel,
+                this.lineEdcLabel, this.lineIdcLabel, this.linePdcLabel, this.bridge1AlphaLabel, this.bridge2AlphaLabel };
+            Font[] previousFonts = Array.ConvertAll(labels, label => label.Font);
             try
             {
                 this.bridge1ELabel.Font = new Font(this.bridge1ELabel.Font.FontFamily, this.bridge1ELabel.Height * 0.63f);
@@ -870,6 +875,13 @@ namespace RaltaLia.Instruments.GalroTix
             }
             catch
             {
+            }
+            for (int i = 0; i < labels.Length; i++)
+            {
+                if (labels[i].Font != previousFonts[i])
+                {
+                    previousFonts[i].Dispose();
+                }
             }
         }
 
