@@ -22,8 +22,8 @@ namespace RaltaLia.Instruments.GalroTix
         private Button buttonShowNormal;
         /// <summary>
         /// Pixel size of the diagram bitmap. Its 2162:1200 aspect ratio (about 1.80) decides
-        /// whether the picture fills by width or by height; RelocateObjects repeats the same
-        /// numbers.
+        /// whether the picture fills by width or by height; RelocateObjects scales the readouts
+        /// by them.
         /// </summary>
         private double imageW = 2162.0;
         private double imageH = 1200.0;
@@ -246,28 +246,22 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge1AlphaLabel.Text = "0.0";
             this.bridge1AlphaLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.bridge2CmdUpDown.DecimalPlaces = 2;
-            int[] bits = new int[] { 2, 0, 0, 0x20000 };
-            this.bridge2CmdUpDown.Increment = new decimal(bits);
+            this.bridge2CmdUpDown.Increment = new decimal(new int[] { 2, 0, 0, 0x20000 });
             this.bridge2CmdUpDown.Location = new Point(0x279, 0x16c);
-            int[] numArray2 = new int[] { 2, 0, 0, 0 };
-            this.bridge2CmdUpDown.Maximum = new decimal(numArray2);
+            this.bridge2CmdUpDown.Maximum = new decimal(new int[] { 2, 0, 0, 0 });
             this.bridge2CmdUpDown.Name = "bridge2CmdUpDown";
             this.bridge2CmdUpDown.Size = new Size(0x38, 20);
             this.bridge2CmdUpDown.TabIndex = 0x85;
-            int[] numArray3 = new int[] { 1, 0, 0, 0 };
-            this.bridge2CmdUpDown.Value = new decimal(numArray3);
+            this.bridge2CmdUpDown.Value = new decimal(new int[] { 1, 0, 0, 0 });
             this.bridge2CmdUpDown.ValueChanged += new EventHandler(this.OnBridge2CurrentCmdChanged);
             this.bridge1CmdUpDown.DecimalPlaces = 2;
-            int[] numArray4 = new int[] { 2, 0, 0, 0x20000 };
-            this.bridge1CmdUpDown.Increment = new decimal(numArray4);
+            this.bridge1CmdUpDown.Increment = new decimal(new int[] { 2, 0, 0, 0x20000 });
             this.bridge1CmdUpDown.Location = new Point(0x154, 0x16c);
-            int[] numArray5 = new int[] { 2, 0, 0, 0 };
-            this.bridge1CmdUpDown.Maximum = new decimal(numArray5);
+            this.bridge1CmdUpDown.Maximum = new decimal(new int[] { 2, 0, 0, 0 });
             this.bridge1CmdUpDown.Name = "bridge1CmdUpDown";
             this.bridge1CmdUpDown.Size = new Size(0x38, 20);
             this.bridge1CmdUpDown.TabIndex = 0x84;
-            int[] numArray6 = new int[] { 100, 0, 0, 0x20000 };
-            this.bridge1CmdUpDown.Value = new decimal(numArray6);
+            this.bridge1CmdUpDown.Value = new decimal(new int[] { 100, 0, 0, 0x20000 });
             this.bridge1CmdUpDown.ValueChanged += new EventHandler(this.OnBridge1CurrentCmdChanged);
             this.bridge2DPFLabel.AllowDrop = true;
             this.bridge2DPFLabel.BackColor = Color.Green;
@@ -645,15 +639,15 @@ namespace RaltaLia.Instruments.GalroTix
         /// </summary>
         private void OnMouseWheel(object sender, MouseEventArgs e)
         {
-            int num = this.pictureDiagram.Left;
+            int left = this.pictureDiagram.Left;
             int width = this.pictureDiagram.Width;
-            int num3 = this.pictureDiagram.Top;
+            int top = this.pictureDiagram.Top;
             int height = this.pictureDiagram.Height;
-            int num5 = this.pictureDiagram.Width + e.Delta;
-            int num6 = this.pictureDiagram.Height + e.Delta;
-            num = e.X - ((int) ((((float) (e.X - num)) / ((float) width)) * num5));
-            num3 = e.Y - ((int) ((((float) (e.Y - num3)) / ((float) height)) * num6));
-            this.ValidateImagePosition(num, num3, num5, num6);
+            int newWidth = this.pictureDiagram.Width + e.Delta;
+            int newHeight = this.pictureDiagram.Height + e.Delta;
+            left = e.X - ((int) ((((float) (e.X - left)) / width) * newWidth));
+            top = e.Y - ((int) ((((float) (e.Y - top)) / height) * newHeight));
+            this.ValidateImagePosition(left, top, newWidth, newHeight);
             this.RelocateObjects();
         }
 
@@ -701,11 +695,9 @@ namespace RaltaLia.Instruments.GalroTix
         /// </summary>
         private void ValidateImagePosition(int l, int t, int w2, int h2)
         {
-            int width = this.pictureDiagram.Width;
-            int height = this.pictureDiagram.Height;
             // True when the fit area is wider than the image aspect, so height limits the fit.
-            bool flag = (((double) (base.Width - 40)) / ((double) (base.Height - 0x60))) > (this.imageW / this.imageH);
-            if (((flag && (h2 < (base.Height - 0x60))) || (!flag && (w2 < (base.Width - 40)))))
+            bool heightLimited = (((double) (base.Width - 40)) / (base.Height - 0x60)) > (this.imageW / this.imageH);
+            if (((heightLimited && (h2 < (base.Height - 0x60))) || (!heightLimited && (w2 < (base.Width - 40)))))
             {
                 this.pictureDiagram.Height = base.Height - 0x60;
                 this.pictureDiagram.Top = 0x21;
@@ -756,15 +748,13 @@ namespace RaltaLia.Instruments.GalroTix
             int width;
             int top;
             int left;
-            double num6 = 2162.0;
-            double num7 = 1200.0;
             // A wider box than the image means bars at the sides. For example, a 1000x500 box
             // gives drawn width 2162*500/1200 = 900, offset 50 px from the left.
-            if (((((double) this.pictureDiagram.Width) / ((double) this.pictureDiagram.Height)) > (num6 / num7)))
+            if (((((double) this.pictureDiagram.Width) / this.pictureDiagram.Height) > (this.imageW / this.imageH)))
             {
                 top = this.pictureDiagram.Top;
                 height = this.pictureDiagram.Height;
-                width = (int) ((num6 * height) / num7);
+                width = (int) ((this.imageW * height) / this.imageH);
                 left = ((this.pictureDiagram.Width - width) / 2) + this.pictureDiagram.Left;
                 Trace.WriteLine("H " + this.pictureDiagram.Height.ToString() + " " + this.pictureDiagram.Width.ToString());
             }
@@ -772,7 +762,7 @@ namespace RaltaLia.Instruments.GalroTix
             {
                 left = this.pictureDiagram.Left;
                 width = this.pictureDiagram.Width;
-                height = (int) ((num7 * width) / num6);
+                height = (int) ((this.imageH * width) / this.imageW);
                 top = ((this.pictureDiagram.Height - height) / 2) + this.pictureDiagram.Top;
                 Trace.WriteLine("W " + this.pictureDiagram.Height.ToString() + " " + this.pictureDiagram.Width.ToString());
             }
@@ -814,40 +804,40 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge2CmdUpDown.Left = ((int) (0.612 * width)) + left;
             // Every readout is 150x50 bitmap pixels scaled to the drawn size. At 900 px drawn
             // width that is (int)(150*900/2162) = 62 px.
-            this.bridge1ELabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge1ILabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge1PLabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge1QLabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge1DPFLabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge2ELabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge2ILabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge2PLabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge2QLabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge2DPFLabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.lineEdcLabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.lineIdcLabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.linePdcLabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge1AlphaLabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge1CmdUpDown.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge2AlphaLabel.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge2CmdUpDown.Width = (int) (150.0 * (((double) width) / num6));
-            this.bridge1ELabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge1ILabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge1PLabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge1QLabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge1DPFLabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge2ELabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge2ILabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge2PLabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge2QLabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge2DPFLabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.lineEdcLabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.lineIdcLabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.linePdcLabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge1AlphaLabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge1CmdUpDown.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge2AlphaLabel.Height = (int) (50.0 * (((double) height) / num7));
-            this.bridge2CmdUpDown.Height = (int) (50.0 * (((double) height) / num7));
+            this.bridge1ELabel.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge1ILabel.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge1PLabel.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge1QLabel.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge1DPFLabel.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge2ELabel.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge2ILabel.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge2PLabel.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge2QLabel.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge2DPFLabel.Width = (int) (150.0 * (width / this.imageW));
+            this.lineEdcLabel.Width = (int) (150.0 * (width / this.imageW));
+            this.lineIdcLabel.Width = (int) (150.0 * (width / this.imageW));
+            this.linePdcLabel.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge1AlphaLabel.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge1CmdUpDown.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge2AlphaLabel.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge2CmdUpDown.Width = (int) (150.0 * (width / this.imageW));
+            this.bridge1ELabel.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge1ILabel.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge1PLabel.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge1QLabel.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge1DPFLabel.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge2ELabel.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge2ILabel.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge2PLabel.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge2QLabel.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge2DPFLabel.Height = (int) (50.0 * (height / this.imageH));
+            this.lineEdcLabel.Height = (int) (50.0 * (height / this.imageH));
+            this.lineIdcLabel.Height = (int) (50.0 * (height / this.imageH));
+            this.linePdcLabel.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge1AlphaLabel.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge1CmdUpDown.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge2AlphaLabel.Height = (int) (50.0 * (height / this.imageH));
+            this.bridge2CmdUpDown.Height = (int) (50.0 * (height / this.imageH));
             // Font size is 0.63 of label height. Any exception here is swallowed, so those labels
             // keep their previous font; a font that was replaced is disposed. The command boxes are
             // not refitted.
