@@ -197,9 +197,9 @@ namespace RaltaLia.Instruments.GalroTix
             base.SuspendLayout();
             this.pictureDiagram.Anchor = AnchorStyles.Bottom | AnchorStyles.Right | AnchorStyles.Left | AnchorStyles.Top;
             this.pictureDiagram.InitialImage = null;
-            this.pictureDiagram.Location = new Point(12, 0x21);
+            this.pictureDiagram.Location = new Point(12, 33);
             this.pictureDiagram.Name = "pictureDiagram";
-            this.pictureDiagram.Size = new Size(0x36a, 0x1fd);
+            this.pictureDiagram.Size = new Size(874, 509);
             this.pictureDiagram.SizeMode = PictureBoxSizeMode.Zoom;
             this.pictureDiagram.TabIndex = 0;
             this.pictureDiagram.TabStop = false;
@@ -207,9 +207,9 @@ namespace RaltaLia.Instruments.GalroTix
             this.pictureDiagram.MouseMove += new MouseEventHandler(this.OnMouseMove);
             this.buttonShowNormal.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.buttonShowNormal.AutoSize = true;
-            this.buttonShowNormal.Location = new Point(880, 0x267);
+            this.buttonShowNormal.Location = new Point(880, 615);
             this.buttonShowNormal.Name = "buttonShowNormal";
-            this.buttonShowNormal.Size = new Size(0x7d, 0x17);
+            this.buttonShowNormal.Size = new Size(125, 23);
             this.buttonShowNormal.TabIndex = 1;
             this.buttonShowNormal.Text = "Show Normal";
             this.buttonShowNormal.UseVisualStyleBackColor = true;
@@ -219,7 +219,7 @@ namespace RaltaLia.Instruments.GalroTix
             this.labelBigTitle.Font = new Font("Arial Narrow", 18f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.labelBigTitle.Location = new Point(4, 0);
             this.labelBigTitle.Name = "labelBigTitle";
-            this.labelBigTitle.Size = new Size(0x3f0, 30);
+            this.labelBigTitle.Size = new Size(1008, 30);
             this.labelBigTitle.TabIndex = 5;
             this.labelBigTitle.Text = "TITLE\r\n2nd LINE";
             this.labelBigTitle.TextAlign = ContentAlignment.TopCenter;
@@ -228,10 +228,10 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge2AlphaLabel.BorderStyle = BorderStyle.Fixed3D;
             this.bridge2AlphaLabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bridge2AlphaLabel.ForeColor = Color.Lime;
-            this.bridge2AlphaLabel.Location = new Point(0x279, 0x134);
+            this.bridge2AlphaLabel.Location = new Point(633, 308);
             this.bridge2AlphaLabel.Name = "bridge2AlphaLabel";
-            this.bridge2AlphaLabel.Size = new Size(60, 0x13);
-            this.bridge2AlphaLabel.TabIndex = 0x87;
+            this.bridge2AlphaLabel.Size = new Size(60, 19);
+            this.bridge2AlphaLabel.TabIndex = 135;
             this.bridge2AlphaLabel.Text = "0.0";
             this.bridge2AlphaLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.bridge1AlphaLabel.AllowDrop = true;
@@ -239,39 +239,39 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge1AlphaLabel.BorderStyle = BorderStyle.Fixed3D;
             this.bridge1AlphaLabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bridge1AlphaLabel.ForeColor = Color.Lime;
-            this.bridge1AlphaLabel.Location = new Point(0x153, 0x134);
+            this.bridge1AlphaLabel.Location = new Point(339, 308);
             this.bridge1AlphaLabel.Name = "bridge1AlphaLabel";
-            this.bridge1AlphaLabel.Size = new Size(60, 0x13);
-            this.bridge1AlphaLabel.TabIndex = 0x86;
+            this.bridge1AlphaLabel.Size = new Size(60, 19);
+            this.bridge1AlphaLabel.TabIndex = 134;
             this.bridge1AlphaLabel.Text = "0.0";
             this.bridge1AlphaLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.bridge2CmdUpDown.DecimalPlaces = 2;
-            this.bridge2CmdUpDown.Increment = new decimal(new int[] { 2, 0, 0, 0x20000 });
-            this.bridge2CmdUpDown.Location = new Point(0x279, 0x16c);
+            this.bridge2CmdUpDown.Increment = new decimal(new int[] { 2, 0, 0, 131072 });
+            this.bridge2CmdUpDown.Location = new Point(633, 364);
             this.bridge2CmdUpDown.Maximum = new decimal(new int[] { 2, 0, 0, 0 });
             this.bridge2CmdUpDown.Name = "bridge2CmdUpDown";
-            this.bridge2CmdUpDown.Size = new Size(0x38, 20);
-            this.bridge2CmdUpDown.TabIndex = 0x85;
+            this.bridge2CmdUpDown.Size = new Size(56, 20);
+            this.bridge2CmdUpDown.TabIndex = 133;
             this.bridge2CmdUpDown.Value = new decimal(new int[] { 1, 0, 0, 0 });
             this.bridge2CmdUpDown.ValueChanged += new EventHandler(this.OnBridge2CurrentCmdChanged);
             this.bridge1CmdUpDown.DecimalPlaces = 2;
-            this.bridge1CmdUpDown.Increment = new decimal(new int[] { 2, 0, 0, 0x20000 });
-            this.bridge1CmdUpDown.Location = new Point(0x154, 0x16c);
+            this.bridge1CmdUpDown.Increment = new decimal(new int[] { 2, 0, 0, 131072 });
+            this.bridge1CmdUpDown.Location = new Point(340, 364);
             this.bridge1CmdUpDown.Maximum = new decimal(new int[] { 2, 0, 0, 0 });
             this.bridge1CmdUpDown.Name = "bridge1CmdUpDown";
-            this.bridge1CmdUpDown.Size = new Size(0x38, 20);
-            this.bridge1CmdUpDown.TabIndex = 0x84;
-            this.bridge1CmdUpDown.Value = new decimal(new int[] { 100, 0, 0, 0x20000 });
+            this.bridge1CmdUpDown.Size = new Size(56, 20);
+            this.bridge1CmdUpDown.TabIndex = 132;
+            this.bridge1CmdUpDown.Value = new decimal(new int[] { 100, 0, 0, 131072 });
             this.bridge1CmdUpDown.ValueChanged += new EventHandler(this.OnBridge1CurrentCmdChanged);
             this.bridge2DPFLabel.AllowDrop = true;
             this.bridge2DPFLabel.BackColor = Color.Green;
             this.bridge2DPFLabel.BorderStyle = BorderStyle.Fixed3D;
             this.bridge2DPFLabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bridge2DPFLabel.ForeColor = Color.Lime;
-            this.bridge2DPFLabel.Location = new Point(0x318, 500);
+            this.bridge2DPFLabel.Location = new Point(792, 500);
             this.bridge2DPFLabel.Name = "bridge2DPFLabel";
-            this.bridge2DPFLabel.Size = new Size(60, 0x13);
-            this.bridge2DPFLabel.TabIndex = 0x83;
+            this.bridge2DPFLabel.Size = new Size(60, 19);
+            this.bridge2DPFLabel.TabIndex = 131;
             this.bridge2DPFLabel.Text = "0.0";
             this.bridge2DPFLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.bridge2QLabel.AllowDrop = true;
@@ -279,9 +279,9 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge2QLabel.BorderStyle = BorderStyle.Fixed3D;
             this.bridge2QLabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bridge2QLabel.ForeColor = Color.Lime;
-            this.bridge2QLabel.Location = new Point(0x318, 0x1d3);
+            this.bridge2QLabel.Location = new Point(792, 467);
             this.bridge2QLabel.Name = "bridge2QLabel";
-            this.bridge2QLabel.Size = new Size(60, 0x13);
+            this.bridge2QLabel.Size = new Size(60, 19);
             this.bridge2QLabel.TabIndex = 130;
             this.bridge2QLabel.Text = "0.0";
             this.bridge2QLabel.TextAlign = ContentAlignment.MiddleCenter;
@@ -290,10 +290,10 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge2PLabel.BorderStyle = BorderStyle.Fixed3D;
             this.bridge2PLabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bridge2PLabel.ForeColor = Color.Lime;
-            this.bridge2PLabel.Location = new Point(0x318, 0x1b4);
+            this.bridge2PLabel.Location = new Point(792, 436);
             this.bridge2PLabel.Name = "bridge2PLabel";
-            this.bridge2PLabel.Size = new Size(60, 0x13);
-            this.bridge2PLabel.TabIndex = 0x81;
+            this.bridge2PLabel.Size = new Size(60, 19);
+            this.bridge2PLabel.TabIndex = 129;
             this.bridge2PLabel.Text = "0.0";
             this.bridge2PLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.bridge2ILabel.AllowDrop = true;
@@ -301,10 +301,10 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge2ILabel.BorderStyle = BorderStyle.Fixed3D;
             this.bridge2ILabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bridge2ILabel.ForeColor = Color.Lime;
-            this.bridge2ILabel.Location = new Point(0x318, 0x194);
+            this.bridge2ILabel.Location = new Point(792, 404);
             this.bridge2ILabel.Name = "bridge2ILabel";
-            this.bridge2ILabel.Size = new Size(60, 0x13);
-            this.bridge2ILabel.TabIndex = 0x80;
+            this.bridge2ILabel.Size = new Size(60, 19);
+            this.bridge2ILabel.TabIndex = 128;
             this.bridge2ILabel.Text = "0.0";
             this.bridge2ILabel.TextAlign = ContentAlignment.MiddleCenter;
             this.bridge2ELabel.AllowDrop = true;
@@ -312,10 +312,10 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge2ELabel.BorderStyle = BorderStyle.Fixed3D;
             this.bridge2ELabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bridge2ELabel.ForeColor = Color.Lime;
-            this.bridge2ELabel.Location = new Point(0x318, 0x174);
+            this.bridge2ELabel.Location = new Point(792, 372);
             this.bridge2ELabel.Name = "bridge2ELabel";
-            this.bridge2ELabel.Size = new Size(60, 0x13);
-            this.bridge2ELabel.TabIndex = 0x7f;
+            this.bridge2ELabel.Size = new Size(60, 19);
+            this.bridge2ELabel.TabIndex = 127;
             this.bridge2ELabel.Text = "0.0";
             this.bridge2ELabel.TextAlign = ContentAlignment.MiddleCenter;
             this.linePdcLabel.AllowDrop = true;
@@ -323,10 +323,10 @@ namespace RaltaLia.Instruments.GalroTix
             this.linePdcLabel.BorderStyle = BorderStyle.Fixed3D;
             this.linePdcLabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.linePdcLabel.ForeColor = Color.Lime;
-            this.linePdcLabel.Location = new Point(0x1e3, 0x116);
+            this.linePdcLabel.Location = new Point(483, 278);
             this.linePdcLabel.Name = "linePdcLabel";
-            this.linePdcLabel.Size = new Size(60, 0x13);
-            this.linePdcLabel.TabIndex = 0x7e;
+            this.linePdcLabel.Size = new Size(60, 19);
+            this.linePdcLabel.TabIndex = 126;
             this.linePdcLabel.Text = "0.0";
             this.linePdcLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.lineIdcLabel.AllowDrop = true;
@@ -334,10 +334,10 @@ namespace RaltaLia.Instruments.GalroTix
             this.lineIdcLabel.BorderStyle = BorderStyle.Fixed3D;
             this.lineIdcLabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.lineIdcLabel.ForeColor = Color.Lime;
-            this.lineIdcLabel.Location = new Point(0x1e3, 0xf5);
+            this.lineIdcLabel.Location = new Point(483, 245);
             this.lineIdcLabel.Name = "lineIdcLabel";
-            this.lineIdcLabel.Size = new Size(60, 0x13);
-            this.lineIdcLabel.TabIndex = 0x7d;
+            this.lineIdcLabel.Size = new Size(60, 19);
+            this.lineIdcLabel.TabIndex = 125;
             this.lineIdcLabel.Text = "0.0";
             this.lineIdcLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.lineEdcLabel.AllowDrop = true;
@@ -345,10 +345,10 @@ namespace RaltaLia.Instruments.GalroTix
             this.lineEdcLabel.BorderStyle = BorderStyle.Fixed3D;
             this.lineEdcLabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.lineEdcLabel.ForeColor = Color.Lime;
-            this.lineEdcLabel.Location = new Point(0x1e3, 0xd7);
+            this.lineEdcLabel.Location = new Point(483, 215);
             this.lineEdcLabel.Name = "lineEdcLabel";
-            this.lineEdcLabel.Size = new Size(60, 0x13);
-            this.lineEdcLabel.TabIndex = 0x7c;
+            this.lineEdcLabel.Size = new Size(60, 19);
+            this.lineEdcLabel.TabIndex = 124;
             this.lineEdcLabel.Text = "0.0";
             this.lineEdcLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.bridge1DPFLabel.AllowDrop = true;
@@ -356,10 +356,10 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge1DPFLabel.BorderStyle = BorderStyle.Fixed3D;
             this.bridge1DPFLabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bridge1DPFLabel.ForeColor = Color.Lime;
-            this.bridge1DPFLabel.Location = new Point(0xbf, 500);
+            this.bridge1DPFLabel.Location = new Point(191, 500);
             this.bridge1DPFLabel.Name = "bridge1DPFLabel";
-            this.bridge1DPFLabel.Size = new Size(60, 0x13);
-            this.bridge1DPFLabel.TabIndex = 0x7b;
+            this.bridge1DPFLabel.Size = new Size(60, 19);
+            this.bridge1DPFLabel.TabIndex = 123;
             this.bridge1DPFLabel.Text = "0.0";
             this.bridge1DPFLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.bridge1QLabel.AllowDrop = true;
@@ -367,10 +367,10 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge1QLabel.BorderStyle = BorderStyle.Fixed3D;
             this.bridge1QLabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bridge1QLabel.ForeColor = Color.Lime;
-            this.bridge1QLabel.Location = new Point(0xbf, 0x1d3);
+            this.bridge1QLabel.Location = new Point(191, 467);
             this.bridge1QLabel.Name = "bridge1QLabel";
-            this.bridge1QLabel.Size = new Size(60, 0x13);
-            this.bridge1QLabel.TabIndex = 0x7a;
+            this.bridge1QLabel.Size = new Size(60, 19);
+            this.bridge1QLabel.TabIndex = 122;
             this.bridge1QLabel.Text = "0.0";
             this.bridge1QLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.bridge1PLabel.AllowDrop = true;
@@ -378,10 +378,10 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge1PLabel.BorderStyle = BorderStyle.Fixed3D;
             this.bridge1PLabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bridge1PLabel.ForeColor = Color.Lime;
-            this.bridge1PLabel.Location = new Point(0xbf, 0x1b4);
+            this.bridge1PLabel.Location = new Point(191, 436);
             this.bridge1PLabel.Name = "bridge1PLabel";
-            this.bridge1PLabel.Size = new Size(60, 0x13);
-            this.bridge1PLabel.TabIndex = 0x79;
+            this.bridge1PLabel.Size = new Size(60, 19);
+            this.bridge1PLabel.TabIndex = 121;
             this.bridge1PLabel.Text = "0.0";
             this.bridge1PLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.bridge1ILabel.AllowDrop = true;
@@ -389,9 +389,9 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge1ILabel.BorderStyle = BorderStyle.Fixed3D;
             this.bridge1ILabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bridge1ILabel.ForeColor = Color.Lime;
-            this.bridge1ILabel.Location = new Point(0xbf, 0x194);
+            this.bridge1ILabel.Location = new Point(191, 404);
             this.bridge1ILabel.Name = "bridge1ILabel";
-            this.bridge1ILabel.Size = new Size(60, 0x13);
+            this.bridge1ILabel.Size = new Size(60, 19);
             this.bridge1ILabel.TabIndex = 120;
             this.bridge1ILabel.Text = "0.0";
             this.bridge1ILabel.TextAlign = ContentAlignment.MiddleCenter;
@@ -400,42 +400,42 @@ namespace RaltaLia.Instruments.GalroTix
             this.bridge1ELabel.BorderStyle = BorderStyle.Fixed3D;
             this.bridge1ELabel.Font = new Font("LcdD", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.bridge1ELabel.ForeColor = Color.Lime;
-            this.bridge1ELabel.Location = new Point(0xbf, 0x174);
+            this.bridge1ELabel.Location = new Point(191, 372);
             this.bridge1ELabel.Name = "bridge1ELabel";
-            this.bridge1ELabel.Size = new Size(60, 0x13);
-            this.bridge1ELabel.TabIndex = 0x77;
+            this.bridge1ELabel.Size = new Size(60, 19);
+            this.bridge1ELabel.TabIndex = 119;
             this.bridge1ELabel.Text = "0.0";
             this.bridge1ELabel.TextAlign = ContentAlignment.MiddleCenter;
             this.buttonShowSchematic.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.buttonShowSchematic.AutoSize = true;
-            this.buttonShowSchematic.Location = new Point(0x2ed, 0x267);
+            this.buttonShowSchematic.Location = new Point(749, 615);
             this.buttonShowSchematic.Name = "buttonShowSchematic";
-            this.buttonShowSchematic.Size = new Size(0x7d, 0x17);
-            this.buttonShowSchematic.TabIndex = 0x88;
+            this.buttonShowSchematic.Size = new Size(125, 23);
+            this.buttonShowSchematic.TabIndex = 136;
             this.buttonShowSchematic.Text = "Show Schematic";
             this.buttonShowSchematic.UseVisualStyleBackColor = true;
             this.buttonShowSchematic.Click += new EventHandler(this.OnButtonShowSchematic);
             this.buttonShowConnections.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.buttonShowConnections.AutoSize = true;
-            this.buttonShowConnections.Location = new Point(0x26a, 0x267);
+            this.buttonShowConnections.Location = new Point(618, 615);
             this.buttonShowConnections.Name = "buttonShowConnections";
-            this.buttonShowConnections.Size = new Size(0x7d, 0x17);
-            this.buttonShowConnections.TabIndex = 0x89;
+            this.buttonShowConnections.Size = new Size(125, 23);
+            this.buttonShowConnections.TabIndex = 137;
             this.buttonShowConnections.Text = "Show Connections";
             this.buttonShowConnections.UseVisualStyleBackColor = true;
             this.buttonShowConnections.Click += new EventHandler(this.OnButtonShowConnections);
             this.checkBoxStartStop.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.checkBoxStartStop.Appearance = Appearance.Button;
-            this.checkBoxStartStop.Location = new Point(12, 0x267);
+            this.checkBoxStartStop.Location = new Point(12, 615);
             this.checkBoxStartStop.Name = "checkBoxStartStop";
-            this.checkBoxStartStop.Size = new Size(0x7d, 0x17);
-            this.checkBoxStartStop.TabIndex = 0x9f;
+            this.checkBoxStartStop.Size = new Size(125, 23);
+            this.checkBoxStartStop.TabIndex = 159;
             this.checkBoxStartStop.Text = "Start/Stop";
             this.checkBoxStartStop.TextAlign = ContentAlignment.MiddleCenter;
             this.checkBoxStartStop.UseVisualStyleBackColor = true;
             this.checkBoxStartStop.CheckedChanged += new EventHandler(this.OnCheckBoxStartStopChanged);
             this.BackColor = Color.White;
-            base.ClientSize = new Size(0x3f9, 650);
+            base.ClientSize = new Size(1017, 650);
             base.ControlBox = false;
             base.Controls.Add(this.checkBoxStartStop);
             base.Controls.Add(this.buttonShowConnections);
@@ -696,11 +696,11 @@ namespace RaltaLia.Instruments.GalroTix
         private void ValidateImagePosition(int l, int t, int w2, int h2)
         {
             // True when the fit area is wider than the image aspect, so height limits the fit.
-            bool heightLimited = (((double) (base.Width - 40)) / (base.Height - 0x60)) > (this.imageW / this.imageH);
-            if (((heightLimited && (h2 < (base.Height - 0x60))) || (!heightLimited && (w2 < (base.Width - 40)))))
+            bool heightLimited = (((double) (base.Width - 40)) / (base.Height - 96)) > (this.imageW / this.imageH);
+            if (((heightLimited && (h2 < (base.Height - 96))) || (!heightLimited && (w2 < (base.Width - 40)))))
             {
-                this.pictureDiagram.Height = base.Height - 0x60;
-                this.pictureDiagram.Top = 0x21;
+                this.pictureDiagram.Height = base.Height - 96;
+                this.pictureDiagram.Top = 33;
                 this.pictureDiagram.Width = base.Width - 40;
                 this.pictureDiagram.Left = 12;
             }
@@ -709,13 +709,13 @@ namespace RaltaLia.Instruments.GalroTix
                 this.pictureDiagram.Height = h2;
                 // Top may not pass below 33 or rise above Height - 63 - h2, which keeps the bottom
                 // edge pinned.
-                if (t > 0x21)
+                if (t > 33)
                 {
-                    this.pictureDiagram.Top = 0x21;
+                    this.pictureDiagram.Top = 33;
                 }
-                else if (t < ((base.Height - 0x3f) - h2))
+                else if (t < ((base.Height - 63) - h2))
                 {
-                    this.pictureDiagram.Top = (base.Height - 0x3f) - h2;
+                    this.pictureDiagram.Top = (base.Height - 63) - h2;
                 }
                 else
                 {
@@ -727,9 +727,9 @@ namespace RaltaLia.Instruments.GalroTix
                 {
                     this.pictureDiagram.Left = 12;
                 }
-                else if (l < ((base.Width - 0x1c) - w2))
+                else if (l < ((base.Width - 28) - w2))
                 {
-                    this.pictureDiagram.Left = (base.Width - 0x1c) - w2;
+                    this.pictureDiagram.Left = (base.Width - 28) - w2;
                 }
                 else
                 {
