@@ -508,9 +508,9 @@ namespace RaltaLia.Instruments.GalroTix
             }
             else if (name == "Command")
             {
-                // In control type 4 the main command belongs to bridge 2, which matches the swap
+                // For INVERTER the main command belongs to bridge 2, which matches the swap
                 // in the two command handlers.
-                if (((int) mainForm.SettingsHvdc["ControlType"].Value) == 4)
+                if (((ControlTypeEnum) mainForm.SettingsHvdc["ControlType"].Value) == ControlTypeEnum.INVERTER)
                 {
                     // The value must lie within 0..2, the box range, or NumericUpDown throws.
                     this.bridge2CmdUpDown.Value = Convert.ToDecimal(mainForm.SettingsHvdc["Command"].Value);
@@ -522,9 +522,9 @@ namespace RaltaLia.Instruments.GalroTix
             }
             else if (name == "Bridge2Command")
             {
-                // In control type 4 the bridge 2 box shows the main command, so Bridge2Command
+                // For INVERTER the bridge 2 box shows the main command, so Bridge2Command
                 // belongs to the bridge 1 box, as in the two command handlers.
-                if (((int) mainForm.SettingsHvdc["ControlType"].Value) == 4)
+                if (((ControlTypeEnum) mainForm.SettingsHvdc["ControlType"].Value) == ControlTypeEnum.INVERTER)
                 {
                     this.bridge1CmdUpDown.Value = Convert.ToDecimal(mainForm.SettingsHvdc["Bridge2Command"].Value);
                 }
@@ -540,20 +540,20 @@ namespace RaltaLia.Instruments.GalroTix
         }
 
         /// <summary>
-        /// Control type 0 shows both command boxes, each with its own setting. Type 3 shows bridge
-        /// 1 alone. Every other type shows bridge 2 alone, fed from the main Command setting.
+        /// POSITION_RECTIFIER shows both command boxes, each with its own setting. RECTIFIER shows
+        /// bridge 1 alone. Every other type shows bridge 2 alone, fed from the main Command setting.
         /// </summary>
         private void UpdateCommandButton()
         {
             GalroTixModuleForm mainForm = (GalroTixModuleForm) GalroTix.GetApp().MainForm;
-            if (((int) mainForm.SettingsHvdc["ControlType"].Value) == 0)
+            if (((ControlTypeEnum) mainForm.SettingsHvdc["ControlType"].Value) == ControlTypeEnum.POSITION_RECTIFIER)
             {
                 this.bridge1CmdUpDown.Visible = true;
                 this.bridge2CmdUpDown.Visible = true;
                 this.bridge1CmdUpDown.Value = Convert.ToDecimal(mainForm.SettingsHvdc["Command"].Value);
                 this.bridge2CmdUpDown.Value = Convert.ToDecimal(mainForm.SettingsHvdc["Bridge2Command"].Value);
             }
-            else if (((int) mainForm.SettingsHvdc["ControlType"].Value) == 3)
+            else if (((ControlTypeEnum) mainForm.SettingsHvdc["ControlType"].Value) == ControlTypeEnum.RECTIFIER)
             {
                 this.bridge1CmdUpDown.Visible = true;
                 this.bridge2CmdUpDown.Visible = false;
@@ -568,13 +568,13 @@ namespace RaltaLia.Instruments.GalroTix
         }
 
         /// <summary>
-        /// Writes the box value back to settings. In control type 4 bridge 1 drives Bridge2Command
+        /// Writes the box value back to settings. For INVERTER bridge 1 drives Bridge2Command
         /// and bridge 2 drives Command, the reverse of every other type.
         /// </summary>
         private void OnBridge1CurrentCmdChanged(object sender, EventArgs e)
         {
             GalroTixModuleForm mainForm = (GalroTixModuleForm) GalroTix.GetApp().MainForm;
-            if (((int) mainForm.SettingsHvdc["ControlType"].Value) == 4)
+            if (((ControlTypeEnum) mainForm.SettingsHvdc["ControlType"].Value) == ControlTypeEnum.INVERTER)
             {
                 mainForm.SettingsHvdc["Bridge2Command"].Value = (float) ((NumericUpDown) sender).Value;
             }
@@ -587,7 +587,7 @@ namespace RaltaLia.Instruments.GalroTix
         private void OnBridge2CurrentCmdChanged(object sender, EventArgs e)
         {
             GalroTixModuleForm mainForm = (GalroTixModuleForm) GalroTix.GetApp().MainForm;
-            if (((int) mainForm.SettingsHvdc["ControlType"].Value) == 4)
+            if (((ControlTypeEnum) mainForm.SettingsHvdc["ControlType"].Value) == ControlTypeEnum.INVERTER)
             {
                 mainForm.SettingsHvdc["Command"].Value = (float) ((NumericUpDown) sender).Value;
             }
