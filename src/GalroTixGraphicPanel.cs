@@ -2,7 +2,6 @@
 
 using System;
 
-using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
@@ -74,7 +73,7 @@ namespace RaltaLia.Instruments.GalroTix
             InitializeComponent();
 
             // Translation management
-            ((Hashtable)LVLanguage.LanguagePropertyProviderHashtable).Add(this, languageProvider);
+            LVLanguage.LanguagePropertyProviderHashtable.Add(this, languageProvider);
         }
 
         public ResourceManager GetRessMgr()

@@ -884,9 +884,9 @@ namespace RaltaLia.Instruments.GalroTix
             moduleEms = (IEmsDaiController)acqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
             moduleDualEms = (IEmsDaiController)acqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063DualIndex);
 
-            IntPtr p = ((LVApp)GalroTix.GetApp()).GetWndParent();			
+            IntPtr p = GalroTix.GetApp().GetWndParent();			
             Win32.SetActiveWindow (p.ToInt32());
-			Win32.SetFocus(((IntPtr)((LVApp)GalroTix.GetApp()).GetWndParent()).ToInt32());
+			Win32.SetFocus(GalroTix.GetApp().GetWndParent().ToInt32());
 
 			//-----------------------
 			// Stops the application.
@@ -1102,14 +1102,14 @@ namespace RaltaLia.Instruments.GalroTix
         private void GalroTixModuleForm_Activated(object sender, EventArgs e)
         {
             // -2 and flag 0x43 are passed through to SetWindowPos unchanged on activation.
-            Win32.SetWindowPos((UInt32)(Int32)(IntPtr)Handle, -2, 50, 50, 0, 0, 0x43);
+            Win32.SetWindowPos((UInt32)(Int32)Handle, -2, 50, 50, 0, 0, 0x43);
         }
 
         private void GalroTixModuleForm_Deactivate(object sender, EventArgs e)
         {
             // On deactivation the same call is made with -1 and then again with -2, in that order.
-            Win32.SetWindowPos((UInt32)(Int32)(IntPtr)Handle, -1, 50, 50, 0, 0, 0x43);
-            Win32.SetWindowPos((UInt32)(Int32)(IntPtr)Handle, -2, 50, 50, 0, 0, 0x43);
+            Win32.SetWindowPos((UInt32)(Int32)Handle, -1, 50, 50, 0, 0, 0x43);
+            Win32.SetWindowPos((UInt32)(Int32)Handle, -2, 50, 50, 0, 0, 0x43);
         }
 
         private void InitializeComponent()

@@ -99,7 +99,7 @@ namespace RaltaLia.Instruments.GalroTix {
             get {
                 // The cast throws if the main form is some other type; only a null main form gives
                 // a null result.
-                var app = (LVApp) GalroTix.GetApp();
+                var app = GalroTix.GetApp();
                 var form = ((GalroTixModuleForm) app.MainForm);
                 return form != null
                     ? form.SettingsHvdc
