@@ -10,7 +10,7 @@ using Xunit;
 
 namespace GalroTix.Tests
 {
-    /// <summary>Issue 4: Start/Stop, refresh, meters, the range lock and the frames.</summary>
+    /// <summary>Start/Stop, refresh, meters, the range lock and the frames.</summary>
     [Collection("app")]
     public class AcquisitionTests
     {

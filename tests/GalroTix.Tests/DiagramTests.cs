@@ -12,7 +12,7 @@ using Xunit;
 
 namespace GalroTix.Tests
 {
-    /// <summary>Issue 5: the diagram panel, the connections and schematic windows and the SCADA view.</summary>
+    /// <summary>The diagram panel, the connections and schematic windows and the SCADA view.</summary>
     [Collection("app")]
     public class DiagramTests
     {

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace GalroTix.Tests
 {
-    /// <summary>Issue 6: the calls the host application makes on the instrument.</summary>
+    /// <summary>The calls the host application makes on the instrument.</summary>
     [Collection("app")]
     public class HostCallTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GalroTix.Tests
 {
-    /// <summary>Issue 3: the settings grid, the knobs and what reaches the units.</summary>
+    /// <summary>The settings grid, the knobs and what reaches the units.</summary>
     [Collection("app")]
     public class SettingsTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GalroTix.Tests
 {
-    /// <summary>Issue 2: the start, File > Close and Help > Contents.</summary>
+    /// <summary>The start, File > Close and Help > Contents.</summary>
     [Collection("app")]
     public class StartTests
     {
