@@ -113,7 +113,6 @@ namespace RaltaLia.Instruments.GalroTix
         /// </summary>
         public override void OnTranslate(object paramSender, EventArgs paramEvent)
         {
-            GalroTixSettings settings = ((GalroTixModuleForm) GalroTix.GetApp().MainForm).SettingsHvdc;
             Type resources = typeof(Strings);
             this.UpdateDiagram();
             LVThreadSafe.SetPropertyFromResKey(this.checkBoxStartStop, resources, "StartStop", "Text");
